@@ -1,0 +1,11 @@
+using UnityEngine;
+
+   public class FlyEvent
+    {
+        public int Score;
+
+        public FlyEvent(int score)
+        {
+            Score = score;
+        }
+    }

@@ -1,0 +1,69 @@
+/*
+ * Shows a new score at once, then pulses the whole display: its scale grows from 1 to 1.5 over 0.3
+ * s and returns to 1 over another 0.3 s.
+ */
+using UnityEngine;
+using System.Collections;
+
+public class SaleTweenNum : NumEffect {
+	
+	private float SaleCurTime = 0;
+	private float SaledoTime = 0.3f;
+	private bool DoBack = false;
+	
+	public SaleTweenNum() {
+		Name="SaleTweenNum";
+		DalayTime = 0.01f;
+	}
+	
+	public void reInit() {
+		base.reInit();
+	}
+	
+	public void init(GameScoreScript Target,int tScore,Hashtable Value) {
+		base.init(Target, tScore,Value);
+	}
+	
+	//Value parameter:
+	//				Score
+	public void Change(Hashtable Value) {
+		score = (int)Value["Score"];
+		
+		ShowScore();
+		// Stopping the running update first lets a new change restart the pulse from scale 1.
+		RemoveEnterFrame();
+		DoBack = false;
+		SaleCurTime = 0f;
+		onEnterFrame("UpdateTween",null);		
+	}
+	
+	public void UpdateTween() {
+		// 0 marks a phase that hasn't started yet; its start time is taken on its first frame, and
+		// this holds for the return phase too.
+		if(SaleCurTime == 0) {
+			SaleCurTime = Time.time;
+		}
+		float ntime = Time.time - SaleCurTime;
+		if(ntime < SaledoTime) {
+			float s = 1;
+			if(!DoBack) {
+				s = 1 + linear(0,0.5f,ntime/SaledoTime);
+			}else {
+				s = 1 + linear(0.5f,0,ntime/SaledoTime);
+			}
+			Target.transform.localScale = new Vector3(s,s,s);
+		}else{
+			if(!DoBack) {
+				SaleCurTime = 0;
+				DoBack = true;
+			}else {
+				Target.transform.localScale = new Vector3(1, 1, 1);
+				RemoveEnterFrame();
+			}
+		}
+	}
+	
+	private float linear(float start,float end,float value) {
+		return Mathf.Lerp(start, end, value);
+	}
+}

@@ -1,0 +1,9 @@
+public class TxtEvent {
+
+	public string txt;
+
+	public TxtEvent(string txt){
+		this.txt = txt;
+	}
+
+}

@@ -1,0 +1,6 @@
+public class poppara{
+		public int type;
+		public int title_id;
+		public string ButtonName;
+		public string imageurl;
+	}

@@ -1,0 +1,36 @@
+using UnityEngine;
+using System.Collections;
+public class winButtomButton : MonoBehaviour 
+{
+	[HideInInspector]
+	public Popup Popup_Root;
+	private string ButtonName;
+	
+	public GameObject[] title;
+	public GameButton ButtonBG;
+	[HideInInspector]
+	public int height = 40;
+	
+	public void init(Hashtable para)
+	{
+		ButtonName = (string)para["ButtonName"];
+		int title_id = (int)para["title_id"];
+		GameObject findtitle = (GameObject)Instantiate( title[title_id] );
+		findtitle.transform.parent = transform;
+		findtitle.transform.position = new Vector3(transform.position.x + 1.1f , transform.position.y - height / 200f , transform.position.z);
+		
+		
+		ButtonBG.addEventListener(Event.EVENT_MOUSE_UP, ButtonHandle);
+	}
+	
+	void ButtonHandle()
+	{
+		Popup_Root.DoButtonHandle (ButtonName);
+	}
+	
+	
+	public void Dispose () {
+		Popup_Root = null;
+		Destroy(gameObject);
+	}
+}
