@@ -1,0 +1,77 @@
+// Stand-in for Unity's engine (WWW, WWWForm): real HTTP on a background task, every request through the stand-in's own
+// proxy setting, the environment variable UNITY_STANDIN_PROXY (e.g. http://127.0.0.1:7538); unset, a request fails at once.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine {
+	public class WWWForm {
+		internal List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+
+		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
+		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
+	}
+
+	public class WWW : IDisposable {
+		static Dictionary<string, HttpClient> clients = new Dictionary<string, HttpClient>();
+		volatile bool done;
+		byte[] _bytes = new byte[0];
+		string _error;
+
+		public string url { get; private set; }
+
+		public WWW(string url) : this(url, (WWWForm)null) { }
+		public WWW(string url, WWWForm form) {
+			this.url = url;
+			string proxy = Environment.GetEnvironmentVariable("UNITY_STANDIN_PROXY");
+			if (string.IsNullOrEmpty(proxy)) {
+				_error = "no network (UNITY_STANDIN_PROXY is not set)";
+				done = true;
+				return;
+			}
+			HttpClient client = Client(proxy);
+			Task.Run(async () => {
+				try {
+					HttpResponseMessage response = form == null
+						? await client.GetAsync(url)
+						: await client.PostAsync(url, new FormUrlEncodedContent(form.fields));
+					_bytes = await response.Content.ReadAsByteArrayAsync();
+					if (!response.IsSuccessStatusCode) _error = (int)response.StatusCode + " " + response.ReasonPhrase;
+				} catch (Exception e) {
+					_error = e.Message;
+				}
+				done = true;
+			});
+		}
+
+		static HttpClient Client(string proxy) {
+			lock (clients) {
+				if (!clients.TryGetValue(proxy, out HttpClient client)) {
+					client = new HttpClient(new HttpClientHandler { Proxy = new WebProxy(proxy), UseProxy = true }) { Timeout = TimeSpan.FromSeconds(30) };
+					clients[proxy] = client;
+				}
+				return client;
+			}
+		}
+
+		public bool isDone { get { return done; } }
+		public float progress { get { return done ? 1f : 0f; } }
+		public string error { get { return done ? _error : null; } }
+		public byte[] bytes { get { return done ? _bytes : new byte[0]; } }
+		public string text { get { return Encoding.UTF8.GetString(bytes); } }
+		// texture: a Texture2D of the size the PNG header gives (8x8 when the bytes are no PNG, as Unity's "?" picture).
+		public Texture2D texture {
+			get {
+				Texture2D t = new Texture2D(8, 8);
+				t.LoadImage(bytes);
+				return t;
+			}
+		}
+
+		public void Dispose() { }
+		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
+	}
+}
