@@ -269,6 +269,11 @@ public class AndroidInterface : PhoneInterface
             activity.Call("onEvent", texts);
     }
 
+    public void LeaderBoardScoreCallback(string score)
+    {
+        LeaderBoardScoreCallback(GameData.levelMode_Index, score);
+    }
+
     public void LeaderBoardScoreCallback(int index, string score)
     {
  
@@ -299,7 +304,10 @@ public class AndroidInterface : PhoneInterface
 
     public void LoadStarDataCallBack(string StarStr)
     {
-
+        if (GameData.GetUnlockLevel(StarStr) > LevelConfig.unlock_level)
+        {
+            GameData.LoadGameData(GameData.levelMode_Index, "star", StarStr);
+        }
     }
 
     public void LoadScoreDataCallBack(string ScoreStr)

@@ -198,6 +198,7 @@ public class GameData : MonoBehaviour
         {
             UserEmails = ReadStringPrefs("UserEmails", string.Empty);
         }
+        ServerHost = ReadStringPrefs("ServerHost", ServerHost);
         updateVersion = ReadIntPrefs("updateVersion", 0);
 
         update_time_cha = ReadIntPrefs("updateTimeCha", 1);
@@ -407,7 +408,7 @@ public class GameData : MonoBehaviour
         }
     }
 
-    public static void SaveGemNum(bool change)
+    public static void SaveGemNum(bool change = true)
     {
         if (!GameConfig.GEMCHANGE)
         {

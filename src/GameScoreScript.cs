@@ -55,7 +55,7 @@ public class GameScoreScript : MonoBehaviour
 		setNumber(currentScore);
 	}
 	//TweenToNumber parameter Value:callbackTarget,callback,addNum
-	public void TweenToNumber(int score,Hashtable Value) {
+	public void TweenToNumber(int score,Hashtable Value = null) {
 		// The effect is built and configured once; later calls only pass the new score. The
 		// ChangeTweenNum path reads "callback", "updateCallback", "callbackTarget" and an int
 		// "addNum" from Value, so Value can't be null there.

@@ -14,7 +14,7 @@ public class SoundManage : SoundBase {
 	public AudioClip HintClip;
 	public AudioClip FrushClip;
 	
-	public void PlaySound(int SoundId, float v, float wait) {
+	public void PlaySound(int SoundId, float v = 1, float wait = 0) {
 		switch (SoundId) {
 		case 1:
 			Play(ButtonClip, v, wait, SoundId);

@@ -259,7 +259,7 @@ public class Sprite : EventDispatcher
 		}
 	}
 
-	public void Dispose ()
+	public virtual void Dispose ()
 	{
 		RemoveEnterFrame ();
 		Destroy (this.gameObject);
