@@ -245,7 +245,7 @@ namespace UnityEngine {
 
 		static bool Ready(Coroutine c) {
 			if (Time.frameCount <= c.yieldFrame || time < c.waitUntil - 1e-6) return false;
-			if (c.current is WWW www) return www.isDone;
+			if (c.current is WWW www) { www.task?.Wait(); return true; }
 			if (c.current is Coroutine other) return other.done;
 			return true;
 		}

@@ -1,5 +1,6 @@
-// Stand-in for Unity's engine (WWW, WWWForm): real HTTP on a background task, every request through the stand-in's own
-// proxy setting, the environment variable UNITY_STANDIN_PROXY (e.g. http://127.0.0.1:7538); unset, a request fails at once.
+// Stand-in for Unity's engine (WWW, WWWForm): real HTTP on a background task (a coroutine that yields it waits for the
+// answer in its next frame, so runs don't hang on real time), every request through the stand-in's own proxy setting,
+// the environment variable UNITY_STANDIN_PROXY (e.g. http://127.0.0.1:7538); unset, a request fails at once.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -18,6 +19,7 @@ namespace UnityEngine {
 	public class WWW : IDisposable {
 		static Dictionary<string, HttpClient> clients = new Dictionary<string, HttpClient>();
 		volatile bool done;
+		internal Task task;
 		byte[] _bytes = new byte[0];
 		string _error;
 
@@ -33,7 +35,7 @@ namespace UnityEngine {
 				return;
 			}
 			HttpClient client = Client(proxy);
-			Task.Run(async () => {
+			task = Task.Run(async () => {
 				try {
 					HttpResponseMessage response = form == null
 						? await client.GetAsync(url)
@@ -50,7 +52,7 @@ namespace UnityEngine {
 		static HttpClient Client(string proxy) {
 			lock (clients) {
 				if (!clients.TryGetValue(proxy, out HttpClient client)) {
-					client = new HttpClient(new HttpClientHandler { Proxy = new WebProxy(proxy), UseProxy = true }) { Timeout = TimeSpan.FromSeconds(30) };
+					client = new HttpClient(new HttpClientHandler { Proxy = new WebProxy(proxy), UseProxy = true }) { Timeout = TimeSpan.FromSeconds(10) };
 					clients[proxy] = client;
 				}
 				return client;
