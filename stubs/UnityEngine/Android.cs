@@ -1,5 +1,5 @@
 // Stand-in for Unity's Android bridge (AndroidJavaObject, AndroidJavaClass): a device stand-in. Each Call is printed and
-// recorded as `android: METHOD "arg1" "arg2"...`; nothing answers.
+// recorded as `android: METHOD "arg1" "arg2"...` (a NUL shown as \0); nothing answers.
 using System;
 using System.Collections.Generic;
 
@@ -12,7 +12,7 @@ namespace UnityEngine {
 
 		public void Call(string methodName, params object[] args) {
 			string line = "android: " + methodName;
-			foreach (object a in args ?? new object[0]) line += " \"" + a + "\"";
+			foreach (object a in args ?? new object[0]) line += " \"" + (a + "").Replace("\0", "\\0") + "\"";
 			Calls.Add(line);
 			EngineHost.Log(line);
 		}
