@@ -200,6 +200,7 @@ public class MovieClip : Sprite{
 	
 	public void playAndStopAtFrame(int frame){
 		if(frame>0 && frame<=totalFrames){
+			m_end = false;
 			m_dir = 1;
 			stopFrame = frame;
 			onEnterFrame("enterFrame",null);
@@ -207,6 +208,7 @@ public class MovieClip : Sprite{
 	}
 	
 	public void playAndStopAtFrame(int from,int to){
+		m_end = false;
 		m_dir = 1;
 		_currentFrame = from-1;
 		stopFrame = to;
@@ -215,6 +217,7 @@ public class MovieClip : Sprite{
 	
 	public void backAndStopAtFrame(int frame){
 		if(frame>0 && frame<=totalFrames){
+			m_end = false;
 			m_dir = -1;
 			stopFrame = frame;
 			onEnterFrame("enterFrame",null);
@@ -222,6 +225,7 @@ public class MovieClip : Sprite{
 	}
 	
 	public void backAndStopAtFrame(int from,int to){
+		m_end = false;
 		m_dir = -1;
 		_currentFrame = from+1;
 		if(_currentFrame > _totalFrames){
