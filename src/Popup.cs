@@ -11,7 +11,7 @@ public class Popup : WindowsBase
 	private int IconHeight = 100;
 	private float rowY;
 	
-	//rows from the top (this object's position), by type: 0 title, 1 message, 2 center button, 3 bottom button, 4 recommended app icon
+	//rows from the top (this object's position), by type: 0 title, 1 message, 2 center button, 3 bottom button, 4 recommended app icon; button rows named after their button
 	public void init(ArrayList PopArr)
 	{
 		rowY = transform.position.y;
@@ -38,6 +38,7 @@ public class Popup : WindowsBase
 				wincenterbutton cb = Instantiate(wincenterbutton_link) as wincenterbutton;
 				AddRow(cb.gameObject, cb.height);
 				cb.Popup_Root = this;
+				cb.name = p.ButtonName;
 				cb.init(para);
 			}
 			else if(p.type == 3)
@@ -45,6 +46,7 @@ public class Popup : WindowsBase
 				winButtomButton bb = Instantiate(winButtomButton_link) as winButtomButton;
 				AddRow(bb.gameObject, bb.height);
 				bb.Popup_Root = this;
+				bb.name = p.ButtonName;
 				bb.init(para);
 			}
 			else if(p.type == 4)

@@ -2,7 +2,7 @@
 // the stand-in WWW sends it, whatever host the URL names. POST synctype=branddata: the online config
 // (config.json "branddata", verbatim); POST synctype=updatedata: stores a phone's progress (with
 // lStarString) or answers it back (type 2), or type 1 with config.json "activateGems" for a new phone;
-// GET of a .png path: a blank placeholder icon.
+// GET of a .png path: a blank placeholder icon. Each request is printed and kept in Requests (URL, synctype, form body).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -26,6 +26,7 @@ public static class GameServerHost {
 	public class Server : IDisposable {
 		public int Port;
 		public Dictionary<string, Progress> Phones = new Dictionary<string, Progress>();
+		public List<string> Requests = new List<string>();
 		internal TcpListener listener;
 		internal string brandData;
 		internal int activateGems;
@@ -96,7 +97,9 @@ public static class GameServerHost {
 			string path = new Uri(new Uri("http://localhost"), line[1]).AbsolutePath;
 			NameValueCollection form = HttpUtility.ParseQueryString(new string(body));
 			string synctype = form["synctype"];
-			Console.WriteLine(method + " " + path + (synctype != null ? " " + synctype : ""));
+			string request = method + " " + line[1] + (synctype != null ? " " + synctype : "");
+			Console.WriteLine(request);
+			lock (server) server.Requests.Add(request + " " + new string(body));
 			if (method == "GET" && path.EndsWith(".png")) {
 				Write(stream, "200 OK", "image/png", icon);
 			} else if (method == "POST" && synctype == "branddata") {
