@@ -186,6 +186,7 @@ public class LevelPage : PageInterface
 
     private void flipPage(string type)
     {
+        flipReady = false;
 
         beforepageObject = curentpageObject;
         curentpageObject = null;

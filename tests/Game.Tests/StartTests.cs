@@ -18,4 +18,70 @@ public class StartTests : GameTest {
 		Assert.Equal(gems, GameConfig.GEMNUM);
 		Assert.False(Logged("ShowWindows"));
 	}
+
+	[Fact]
+	public void FifthLaunchWithTheUnconfirmedPackageShowsTheLockWindow() {
+		for (int i = 0; i < 4; i++) Start();
+		Assert.Contains("MenuPage", GameScene.Show());
+		Lines.Clear();
+		Start();
+		Assert.True(Logged("android: onEvent \"VerifyPackageId\""));
+		string lockView = GameScene.Show();
+		Assert.Contains("LockGameView(Clone) (240,400) window", lockView);
+		Assert.Contains("GOOPLE PLAY", lockView);
+		Assert.DoesNotContain("MenuPage", lockView);
+		GameScene.Wait(0.5f);
+		Assert.True(GameScene.Tap("GooglePlayButton"));
+		Assert.True(Logged("android: onEvent \"OpenGooglePlay\" \"" + GameData.packId + "\""));
+		Start();
+		Assert.Contains("LockGameView", GameScene.Show());
+		Assert.False(PlayerPrefs.HasKey("VerifyGame"));
+	}
+
+	[Fact]
+	public void PageChangesRequestAdsHideThemOnAShortScreenGameAndInterstitialOnLeavingIt() {
+		EngineHost.PrefsFile = PrefsPath;
+		Screen.SetResolution(480, 720, false);
+		GameScene.Build();
+		Assert.Equal(1, Count("android: onEvent \"ShowAds\""));
+		GameScene.Tap("HelpButton");
+		GameScene.Tap("Menu");
+		GameScene.Tap("PlayButton");
+		Assert.Equal(4, Count("android: onEvent \"ShowAds\""));
+		Assert.False(Logged("Interstitial"));
+		GameScene.Tap("Level1");
+		Assert.Equal(1, Count("android: onEvent \"HideAds\""));
+		GameScene.Tap("PausedButtom");
+		GameScene.Wait(1);
+		GameScene.Tap("MenuButton");
+		Assert.Equal(1, Count("android: onEvent \"Interstitial\""));
+		Assert.Equal(5, Count("android: onEvent \"ShowAds\""));
+	}
+
+	[Fact]
+	public void SignInComesOnceADay() {
+		int now = publicMethods.GetTimes();
+		PlayerPrefs.SetInt("LastTimes", now - GameData.DayTimes + 600);
+		GameData.CheckSignIn();
+		Assert.True(GameData.LogSign);
+		PlayerPrefs.SetInt("LastTimes", now - GameData.DayTimes);
+		GameData.CheckSignIn();
+		Assert.False(GameData.LogSign);
+		Assert.True(PlayerPrefs.GetInt("LastTimes") >= now);
+	}
+
+	[Fact]
+	public void PackageCheckPassesOnlyBeforeTheFifthLaunchWhileUnconfirmed() {
+		GameData.InitAry();
+		GameData.logTime = 4;
+		GameData.CheckAndroidPackId();
+		Assert.True(GameData.VerifyGame);
+		GameData.VerifyGame = false;
+		GameData.logTime = 5;
+		GameData.CheckAndroidPackId();
+		Assert.False(GameData.VerifyGame);
+		GameData.CheckPackageInfo("com.other.game");
+		Assert.False(GameData.VerifyGame);
+		Assert.False(PlayerPrefs.HasKey("VerifyGame"));
+	}
 }
