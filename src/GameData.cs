@@ -588,10 +588,6 @@ public class GameData : MonoBehaviour
             saveHighSore(levelMode_Index, true);
             CanSubmitToServer[levelMode_Index] = true;
             SaveTims++;
-            if (SaveTims >= 5)
-            {
-                SaveDataToServer();
-            }
         }
         if (int.Parse(levelStarAry[lev - 1] + "") < strNum || (int)levelStarAry[lev - 1] == 0)
         {
@@ -615,6 +611,10 @@ public class GameData : MonoBehaviour
                 }
             }
             PlayerPrefs.SetString("levelStarString", leveStaeStr);
+        }
+        if (SaveTims >= 5)
+        {
+            SaveDataToServer();
         }
     }
 

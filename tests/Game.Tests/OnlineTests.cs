@@ -77,6 +77,7 @@ public class OnlineTests : GameTest {
 			GameScene.Wait(0.5f);
 			Assert.Contains("number 1400", GameScene.Show("levelHighScore"));
 			Assert.Contains("level 9 open", GameScene.Show());
+			Assert.Contains("level 8 open, stars 2", GameScene.Show());
 		}
 	}
 
