@@ -52,6 +52,7 @@ public class Popup : WindowsBase
 			else if(p.type == 4)
 			{
 				GameObject icon = Instantiate(TuiIcon_link) as GameObject;
+				icon.GetComponent<Renderer>().material.mainTexture = UHttp.Images[GameData.tujian_icon + ".png"] as Texture2D;
 				AddRow(icon, IconHeight);
 				icon.transform.position = new Vector3(icon.transform.position.x, icon.transform.position.y - IconHeight / 200f, icon.transform.position.z);
 			}
