@@ -83,6 +83,7 @@ public class PlayTests : PlayTest {
 	static List<int> Pops() {
 		List<int> list = new List<int>();
 		foreach (Match m in Regex.Matches(GameScene.Show("MainPage"), @"Txt \(\S+\) number (\d+)")) list.Add(int.Parse(m.Groups[1].Value));
+		list.Sort();
 		return list;
 	}
 
