@@ -32,7 +32,7 @@ public class LevelMapTests : GameTest {
 		Assert.DoesNotContain("LevelLock", map);
 		Lines.Clear();
 		GameScene.Tap("Level2");
-		Assert.Equal(0, Lines.Count);
+		Assert.Empty(Lines);
 		GameScene.Tap("flipNext");
 		GameScene.Wait(0.2f);
 		Assert.DoesNotContain("roadParent (240,400)", GameScene.Show());
