@@ -39,7 +39,7 @@ public static class GameScene {
 		{"LevelCompleteWin.BestNum", "240,480"}, {"LevelCompleteWin.OkButton", "240,560"},
 		{"NoMoreLink.NoMoreTxt", "240,400"}, {"newRecordWin.recordTxt", "240,400"}, {"TextTip.Text", "240,400"},
 		{"TextTip.leftObj", "240,400"}, {"TextTip.centerObj", "240,400"}, {"TextTip.rightObj", "240,400"},
-		{"LockGameView.TxtTitle", "240,250"}, {"LockGameView.TxtContent", "60,330"}, {"LockGameView.GooglePlayButton", "240,520"},
+		{"LockGameView.TxtTitle", "240,250"}, {"LockGameView.TxtContent", "12,330"}, {"LockGameView.GooglePlayButton", "240,520"},
 		{"Shop.TxtContent", "240,330"}, {"Shop.AppButton", "240,450"}, {"Shop.CloseButton", "400,250"},
 		{"LevelSelectThume.Stars", "225,380;240,375;255,380"}, {"LevelIcon.Light", "240,410"},
 	};
