@@ -148,12 +148,7 @@ public class Kyodai
 			}
 		}
 		for(int times=0; times<100; times++){
-			for(int k=types.Count-1; k>0; k--){
-				int n = Random.Range(0,k+1);
-				object t = types[k];
-				types[k] = types[n];
-				types[n] = t;
-			}
+			types = publicMethods.RandomArray(types);
 			int index = 0;
 			for(int i=0; i<rows; i++){
 				for(int j=0; j<cols; j++){

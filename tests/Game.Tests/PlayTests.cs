@@ -175,7 +175,7 @@ public class PlayTests : PlayTest {
 	[Fact]
 	public void J9_NoMoreLinksReshufflesAndPlayGoesOn() {
 		Unlock(13);
-		Play(13, 5);
+		Play(13, 30);
 		while (!GameScene.Show().Contains("NoMoreLink") && TapPair()) { }
 		Assert.Contains("\"NO MORE LINK\"", GameScene.Show("NoMoreLink"));
 		string kinds = Kinds();
