@@ -11,14 +11,6 @@ namespace UnityEngine {
 		public string sortingLayerName = "Default";
 		public int sortingOrder;
 
-		public Material sharedMaterial {
-			get { return shared.Length > 0 ? shared[0] : null; }
-			set { shared = new Material[] { value }; instanced = false; }
-		}
-		public Material[] sharedMaterials {
-			get { return (Material[])shared.Clone(); }
-			set { shared = (Material[])value.Clone(); instanced = false; }
-		}
 		// material / materials: this renderer's own copies, made on first use as Unity does.
 		public Material material {
 			get { return materials.Length > 0 ? shared[0] : null; }
@@ -46,23 +38,14 @@ namespace UnityEngine {
 
 	public class SpriteRenderer : Renderer {
 		public Color color = Color.white;
-		public Sprite sprite;
 
 		internal override void CopyFrom(Component src, Dictionary<Object, Object> map) {
 			base.CopyFrom(src, map);
 			color = ((SpriteRenderer)src).color;
-			sprite = ((SpriteRenderer)src).sprite;
 		}
 	}
 
-	public class Sprite : Object {
-		public Texture2D texture;
-		public Rect rect;
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
-	}
-
 	public class Shader : Object {
-		public static Shader Find(string name) { return new Shader { name = name }; }
 	}
 
 	public class Material : Object {
@@ -71,17 +54,14 @@ namespace UnityEngine {
 		public Shader shader;
 		public Texture mainTexture;
 		public Vector2 mainTextureOffset;
-		public Vector2 mainTextureScale = Vector2.one;
 
 		public Material(string contents) { shader = new Shader { name = contents }; }
-		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source) {
 			name = source.name;
 			shader = source.shader;
 			colors = new Dictionary<string, Color>(source.colors);
 			mainTexture = source.mainTexture;
 			mainTextureOffset = source.mainTextureOffset;
-			mainTextureScale = source.mainTextureScale;
 		}
 
 		public Color color {
@@ -95,43 +75,22 @@ namespace UnityEngine {
 	}
 
 	public class Texture : Object {
-		public int width, height;
 	}
 
 	public class Texture2D : Texture {
-		public Texture2D(int width, int height) {
-			this.width = width;
-			this.height = height;
-		}
-		// LoadImage: reads the size off a PNG header (the picture itself is not decoded).
-		public bool LoadImage(byte[] data) {
-			byte[] sig = { 137, 80, 78, 71, 13, 10, 26, 10 };
-			if (data == null || data.Length < 24) return false;
-			for (int i = 0; i < 8; i++) if (data[i] != sig[i]) return false;
-			width = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19];
-			height = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
-			return true;
-		}
-		public void Apply() { }
 	}
 
 	public class Collider2D : Behaviour { }
 
 	public class BoxCollider2D : Collider2D {
 		public Vector2 size = Vector2.one;
-		public Vector2 center;
-		public Vector2 offset {
-			get { return center; }
-			set { center = value; }
-		}
 		internal override void CopyFrom(Component src, Dictionary<Object, Object> map) {
 			base.CopyFrom(src, map);
 			size = ((BoxCollider2D)src).size;
-			center = ((BoxCollider2D)src).center;
 		}
 		internal bool OverlapPoint(Vector2 p) {
 			Vector3 s = transform.lossyScale;
-			Vector3 c = transform.position + new Vector3(center.x * s.x, center.y * s.y, 0);
+			Vector3 c = transform.position;
 			return Mathf.Abs(p.x - c.x) <= size.x / 2 * Mathf.Abs(s.x) && Mathf.Abs(p.y - c.y) <= size.y / 2 * Mathf.Abs(s.y);
 		}
 	}
@@ -143,23 +102,18 @@ namespace UnityEngine {
 
 	public struct RaycastHit2D {
 		public Collider2D collider;
-		public Vector2 point;
-		public float distance;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
 
 	public static class Physics2D {
 		// Raycast: the point test at origin (what a zero direction asks for): the enabled BoxCollider2D of an active
 		// scene object under that point, nearest the camera (least z), the latest made among equals.
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity) {
+		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) {
 			RaycastHit2D hit = new RaycastHit2D();
 			foreach (GameObject go in Engine.LiveObjects())
 				foreach (Component c in go.components)
 					if (c is BoxCollider2D box && box.enabled && box.OverlapPoint(origin)
 						&& (hit.collider == null || go.transform.position.z <= hit.collider.transform.position.z)) {
 						hit.collider = box;
-						hit.point = origin;
 					}
 			return hit;
 		}
@@ -171,17 +125,11 @@ namespace UnityEngine {
 		public bool orthographic = true;
 		public float orthographicSize = 5f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
-		public float depth;
-		public Color backgroundColor = Color.black;
 
 		public float aspect {
 			get { return _aspect ?? (float)Screen.width / Screen.height; }
 			set { _aspect = value; }
 		}
-		public void ResetAspect() { _aspect = null; }
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
 
 		// main: the enabled camera of an active scene object tagged MainCamera, else the first enabled camera.
 		public static Camera main {
@@ -215,9 +163,6 @@ namespace UnityEngine {
 			orthographic = s.orthographic;
 			orthographicSize = s.orthographicSize;
 			nearClipPlane = s.nearClipPlane;
-			farClipPlane = s.farClipPlane;
-			depth = s.depth;
-			backgroundColor = s.backgroundColor;
 		}
 	}
 
@@ -226,22 +171,13 @@ namespace UnityEngine {
 	}
 
 	public class AudioSource : Behaviour {
-		// Records: every PlayOneShot, "CLIPNAME" or "CLIPNAME (muted)".
-		public static List<string> Records = new List<string>();
-
 		public AudioClip clip;
 		public bool mute;
-		public bool loop;
-		public bool playOnAwake = true;
-		public float volume = 1f;
-		public bool isPlaying { get; private set; }
 
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) {
 			string clipName = clip == null ? "" : clip.name;
-			Records.Add(mute ? clipName + " (muted)" : clipName);
 			if (!mute) EngineHost.Log("sound: " + clipName);
 		}
 
@@ -250,9 +186,6 @@ namespace UnityEngine {
 			base.CopyFrom(src, map);
 			clip = s.clip;
 			mute = s.mute;
-			loop = s.loop;
-			playOnAwake = s.playOnAwake;
-			volume = s.volume;
 		}
 	}
 }

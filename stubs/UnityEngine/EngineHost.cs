@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine (the frame loop, messages, coroutines; Time, Screen, Input, Application, Debug, PlayerPrefs, GL):
+// Stand-in for Unity's engine (the frame loop, messages, coroutines; Time, Screen, Input, SystemInfo, Debug, PlayerPrefs, GL):
 // EngineHost is the host's handle on it (the Player and the tests drive frames through it).
 using System;
 using System.Collections;
@@ -18,18 +18,14 @@ namespace UnityEngine {
 			foreach (GameObject go in Engine.roots) Engine.MarkDestroyed(go);
 			Engine.roots.Clear();
 			Engine.coroutines.Clear();
-			Engine.invokes.Clear();
 			Engine.destroyQueue.Clear();
 			Engine.time = Engine.realtime = 0;
 			Engine.held = null;
 			Time.deltaTime = 0;
-			Time.timeScale = 1;
 			Time.frameCount = 0;
 			PlayerPrefs.values.Clear();
 			prefsFile = null;
 			GL.Records.Clear();
-			AudioSource.Records.Clear();
-			AndroidJavaObject.Calls.Clear();
 			Social.Reset();
 			Screen.SetResolution(480, 800, true);
 			Random.seed = 0;
@@ -49,7 +45,7 @@ namespace UnityEngine {
 
 		public static void Frame() {
 			Time.frameCount++;
-			Time.deltaTime = FrameTime * Time.timeScale;
+			Time.deltaTime = FrameTime;
 			Engine.time += Time.deltaTime;
 			Engine.realtime += FrameTime;
 			GL.Records.Clear();
@@ -66,7 +62,6 @@ namespace UnityEngine {
 				}
 			}
 			foreach (MonoBehaviour mb in Engine.Behaviours()) if (mb.started && mb.isOn) Engine.Call(mb, "Update", null);
-			Engine.RunInvokes();
 			Engine.RunCoroutines();
 			foreach (MonoBehaviour mb in Engine.Behaviours()) if (mb.started && mb.isOn) Engine.Call(mb, "LateUpdate", null);
 			foreach (GameObject go in Engine.LiveObjects()) {
@@ -78,7 +73,7 @@ namespace UnityEngine {
 			Engine.RunDestroyQueue();
 		}
 
-		// Run: frames until that much game time (unscaled) has passed.
+		// Run: frames until that much game time has passed.
 		public static void Run(float seconds) {
 			double end = Engine.realtime + seconds - 1e-6;
 			while (Engine.realtime < end) Frame();
@@ -111,18 +106,10 @@ namespace UnityEngine {
 		}
 	}
 
-	// The engine's inner workings: object lists, life-cycle calls, messages, coroutines, invokes, destruction.
+	// The engine's inner workings: object lists, life-cycle calls, messages, coroutines, destruction.
 	static class Engine {
-		internal class Invocation {
-			internal MonoBehaviour owner;
-			internal string name;
-			internal double due;
-			internal float rate;
-		}
-
 		internal static List<GameObject> roots = new List<GameObject>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
-		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
 		internal static double time, realtime;
 		internal static GameObject held;
@@ -246,7 +233,6 @@ namespace UnityEngine {
 		static bool Ready(Coroutine c) {
 			if (Time.frameCount <= c.yieldFrame || time < c.waitUntil - 1e-6) return false;
 			if (c.current is WWW www) { www.task?.Wait(); return true; }
-			if (c.current is Coroutine other) return other.done;
 			return true;
 		}
 
@@ -254,19 +240,6 @@ namespace UnityEngine {
 			foreach (Coroutine c in coroutines.ToArray())
 				if (!c.done && !c.owner.destroyed && Ready(c)) Step(c);
 			coroutines.RemoveAll(c => c.done || c.owner.destroyed);
-		}
-
-		internal static void RunInvokes() {
-			foreach (Invocation i in invokes.ToArray()) {
-				if (i.owner.destroyed) {
-					invokes.Remove(i);
-					continue;
-				}
-				if (time < i.due - 1e-6) continue;
-				if (i.rate < 0) invokes.Remove(i);
-				else i.due += i.rate;
-				Call(i.owner, i.name, null);
-			}
 		}
 
 		internal static void QueueDestroy(Object obj, float t) {
@@ -329,64 +302,31 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float time { get { return (float)Engine.time; } }
-		public static float realtimeSinceStartup { get { return (float)Engine.realtime; } }
 		public static float deltaTime { get; internal set; }
-		public static float timeScale = 1f;
 		public static int frameCount { get; internal set; }
 	}
 
 	public static class Screen {
 		public static int width { get; private set; } = 480;
 		public static int height { get; private set; } = 800;
-		public static int sleepTimeout;
 		public static void SetResolution(int width, int height, bool fullscreen) {
 			Screen.width = width;
 			Screen.height = height;
 		}
 	}
 
-	public static class SleepTimeout {
-		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
-	}
-
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Home = 278, Menu = 319 }
-
 	// Input: the host's taps only (MouseDown / MouseUp); no keys.
 	public static class Input {
 		public static Vector3 mousePosition { get; internal set; }
-		public static bool GetMouseButton(int button) { return button == 0 && Engine.held != null; }
-		public static bool GetKey(KeyCode key) { return false; }
-		public static bool GetKeyDown(KeyCode key) { return false; }
-		public static bool GetKeyUp(KeyCode key) { return false; }
-		public static int touchCount { get { return 0; } }
-	}
-
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-
-	public static class Application {
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
-		public static int targetFrameRate = -1;
-		public static void OpenURL(string url) { EngineHost.Log("OpenURL: " + url); }
-		public static void Quit() { EngineHost.Log("Application.Quit"); }
 	}
 
 	public static class SystemInfo {
 		public static string deviceUniqueIdentifier { get { return "standin-device"; } }
-		public static string deviceModel { get { return "standin"; } }
 	}
 
 	public static class Debug {
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 		public static void Log(object message) { EngineHost.Log(Text(message)); }
-		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { EngineHost.Log("Warning: " + Text(message)); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
-		public static void LogError(object message) { EngineHost.Log("Error: " + Text(message)); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogException(Exception exception) { Engine.LogException(exception); }
 	}
 
 	// PlayerPrefs: in memory, written through to EngineHost.PrefsFile as lines "i|f|s <tab> key <tab> value" (\t \n \\ escaped).
@@ -394,14 +334,10 @@ namespace UnityEngine {
 		internal static Dictionary<string, object> values = new Dictionary<string, object>();
 
 		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0f) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void SetInt(string key, int value) { values[key] = value; Save(); }
-		public static void SetFloat(string key, float value) { values[key] = value; Save(); }
 		public static void SetString(string key, string value) { values[key] = value; Save(); }
-		public static void DeleteKey(string key) { values.Remove(key); Save(); }
-		public static void DeleteAll() { values.Clear(); Save(); }
 
 		public static void Save() {
 			string file = EngineHost.PrefsFile;
@@ -447,8 +383,6 @@ namespace UnityEngine {
 	// Records holds the calls since the current frame began.
 	public static class GL {
 		public const int LINES = 1;
-		public const int TRIANGLES = 4;
-		public const int TRIANGLE_STRIP = 5;
 		public const int QUADS = 7;
 		public static List<string> Records = new List<string>();
 
@@ -459,7 +393,5 @@ namespace UnityEngine {
 		public static void Color(Color c) { Records.Add("Color " + c); }
 		public static void PushMatrix() { Records.Add("PushMatrix"); }
 		public static void PopMatrix() { Records.Add("PopMatrix"); }
-		public static void LoadOrtho() { Records.Add("LoadOrtho"); }
-		public static void LoadIdentity() { Records.Add("LoadIdentity"); }
 	}
 }

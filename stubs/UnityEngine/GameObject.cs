@@ -11,18 +11,13 @@ namespace UnityEngine {
 		Transform _transform;
 
 		public string tag = "Untagged";
-		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) {
 			this.name = name;
 			_transform = new Transform();
 			_transform.gameObject = this;
 			components.Add(_transform);
 			Engine.roots.Add(this);
-		}
-		public GameObject(string name, params Type[] components) : this(name) {
-			foreach (Type t in components) AddComponent(t);
 		}
 
 		public GameObject gameObject { get { return this; } }
@@ -35,16 +30,12 @@ namespace UnityEngine {
 				return p == null ? !asset : p.gameObject.activeInHierarchy;
 			}
 		}
-		internal bool isAsset {
-			get { return _transform.parentField == null ? asset : _transform.parentField.gameObject.isAsset; }
-		}
 
 		public void SetActive(bool value) {
 			if (activeSelfField == value) return;
 			activeSelfField = value;
 			Engine.Sync(this);
 		}
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public Component AddComponent(Type type) {
 			Component c = (Component)Activator.CreateInstance(type, true);
@@ -87,14 +78,9 @@ namespace UnityEngine {
 				if (c is MonoBehaviour mb && !mb.destroyed && Engine.Call(mb, methodName, value)) received = true;
 			if (!received && options == SendMessageOptions.RequireReceiver) EngineHost.Log("SendMessage " + methodName + " has no receiver!");
 		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			foreach (Transform child in _transform.children.ToArray()) child.gameObject.BroadcastMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-			SendMessage(methodName, value, options);
-		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
@@ -112,11 +98,6 @@ namespace UnityEngine {
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) {
-			foreach (GameObject go in Engine.LiveObjects()) if (go.tag == tag) return go;
-			return null;
-		}
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 	}
 
 	public class Component : Object {
@@ -135,28 +116,17 @@ namespace UnityEngine {
 			get { return gameObjectField.tag; }
 			set { gameObjectField.tag = value; }
 		}
-		public bool CompareTag(string tag) { return gameObjectField.tag == tag; }
 
 		// Engine components copy their state into a clone here (Instantiate).
 		internal virtual void CopyFrom(Component src, Dictionary<Object, Object> map) { }
 
-		public Component GetComponent(Type type) { return gameObjectField.GetComponent(type); }
 		public T GetComponent<T>() { return gameObjectField.GetComponent<T>(); }
-		public Component[] GetComponents(Type type) { return gameObjectField.GetComponents(type); }
-		public T[] GetComponents<T>() { return gameObjectField.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return gameObjectField.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObjectField.GetComponentsInChildren<T>(includeInactive); }
 
 		public void SendMessage(string methodName) { gameObjectField.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObjectField.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, SendMessageOptions options) { gameObjectField.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObjectField.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObjectField.BroadcastMessage(methodName, value, options); }
 
 		public Renderer renderer { get { return gameObjectField.renderer; } }
-		public Collider2D collider2D { get { return gameObjectField.collider2D; } }
-		public Collider collider { get { return gameObjectField.collider; } }
-		public Camera camera { get { return gameObjectField.camera; } }
 		public AudioSource audio { get { return gameObjectField.audio; } }
 	}
 
@@ -171,7 +141,6 @@ namespace UnityEngine {
 				if (this is MonoBehaviour) Engine.Sync(gameObjectField);
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledField && gameObjectField.activeInHierarchy; } }
 
 		internal override void CopyFrom(Component src, Dictionary<Object, Object> map) { enabledField = ((Behaviour)src).enabledField; }
 	}
@@ -190,17 +159,8 @@ namespace UnityEngine {
 		public void StopCoroutine(string methodName) {
 			foreach (Coroutine c in Engine.coroutines) if (c.owner == this && c.name == methodName) c.done = true;
 		}
-		public void StopCoroutine(IEnumerator routine) {
-			foreach (Coroutine c in Engine.coroutines) if (c.owner == this && c.routine == routine) c.done = true;
-		}
 		public void StopAllCoroutines() {
 			foreach (Coroutine c in Engine.coroutines) if (c.owner == this) c.done = true;
 		}
-
-		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { owner = this, name = methodName, due = Engine.time + time, rate = -1 }); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Invocation { owner = this, name = methodName, due = Engine.time + time, rate = repeatRate }); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
-		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.name == methodName); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.owner == this && i.name == methodName); }
 	}
 }

@@ -16,18 +16,15 @@ namespace UnityEngine {
 		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 	}
 
-	public class WWW : IDisposable {
+	public class WWW {
 		static Dictionary<string, HttpClient> clients = new Dictionary<string, HttpClient>();
 		volatile bool done;
 		internal Task task;
 		byte[] _bytes = new byte[0];
 		string _error;
 
-		public string url { get; private set; }
-
 		public WWW(string url) : this(url, (WWWForm)null) { }
 		public WWW(string url, WWWForm form) {
-			this.url = url;
 			string proxy = Environment.GetEnvironmentVariable("UNITY_STANDIN_PROXY");
 			if (string.IsNullOrEmpty(proxy)) {
 				_error = "no network (UNITY_STANDIN_PROXY is not set)";
@@ -59,21 +56,10 @@ namespace UnityEngine {
 			}
 		}
 
-		public bool isDone { get { return done; } }
-		public float progress { get { return done ? 1f : 0f; } }
 		public string error { get { return done ? _error : null; } }
 		public byte[] bytes { get { return done ? _bytes : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
-		// texture: a Texture2D of the size the PNG header gives (8x8 when the bytes are no PNG, as Unity's "?" picture).
-		public Texture2D texture {
-			get {
-				Texture2D t = new Texture2D(8, 8);
-				t.LoadImage(bytes);
-				return t;
-			}
-		}
-
-		public void Dispose() { }
-		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
+		// texture: a blank Texture2D (the picture is not decoded).
+		public Texture2D texture { get { return new Texture2D(); } }
 	}
 }

@@ -5,27 +5,20 @@ using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine {
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
+	public enum HideFlags { HideAndDontSave = 13 }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)]
 	public class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public class RequireComponent : Attribute {
-		public RequireComponent(Type type) { }
-	}
-	public class ExecuteInEditMode : Attribute { }
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction {
+	public class WaitForSeconds {
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public class Coroutine : YieldInstruction {
+	public class Coroutine {
 		internal IEnumerator routine;
 		internal MonoBehaviour owner;
 		internal string name;
@@ -48,7 +41,6 @@ namespace UnityEngine {
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override bool Equals(object o) { return o is Object other ? this == other : o == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public int GetInstanceID() { return base.GetHashCode(); }
 
 		public static bool operator ==(Object a, Object b) {
 			bool an = (object)a == null || a.destroyed;
@@ -63,13 +55,7 @@ namespace UnityEngine {
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation); }
 
 		public static void Destroy(Object obj, float t = 0f) { Engine.QueueDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
-		public static void DontDestroyOnLoad(Object target) { }
 
-		public static Object FindObjectOfType(Type type) {
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
 		public static Object[] FindObjectsOfType(Type type) {
 			List<Object> found = new List<Object>();
 			foreach (GameObject go in Engine.LiveObjects())
@@ -77,14 +63,12 @@ namespace UnityEngine {
 					if (type.IsInstanceOfType(c)) found.Add(c);
 			return found.ToArray();
 		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
 	}
 
 	// Instantiate: clones the original's whole GameObject hierarchy, copies serialized fields and remaps references into it.
 	static class Cloner {
 		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation) {
-			if (!(original is GameObject) && !(original is Component)) return CloneAsset(original);
 			GameObject src = original is GameObject g ? g : ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject root = CloneTree(src, map);
@@ -97,18 +81,10 @@ namespace UnityEngine {
 			return map[original];
 		}
 
-		static Object CloneAsset(Object original) {
-			if (original is Material m) return new Material(m) { name = m.name + "(Clone)" };
-			Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-			copy.name = original.name + "(Clone)";
-			return copy;
-		}
-
 		static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map) {
 			GameObject go = new GameObject(src.name);
 			go.activeSelfField = src.activeSelf;
 			go.tag = src.tag;
-			go.layer = src.layer;
 			map[src] = go;
 			map[src.transform] = go.transform;
 			go.transform.localPosition = src.transform.localPosition;

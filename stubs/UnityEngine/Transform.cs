@@ -23,10 +23,6 @@ namespace UnityEngine {
 			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler(value); }
 		}
-		public Vector3 localEulerAngles {
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
-		}
 		public Vector3 lossyScale {
 			get { return parentField == null ? localScale : Vector3.Scale(parentField.lossyScale, localScale); }
 		}
@@ -63,26 +59,6 @@ namespace UnityEngine {
 			Engine.Sync(gameObject);
 		}
 
-		public Transform root { get { return parentField == null ? this : parentField.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-		public bool IsChildOf(Transform parent) { return this == parent || (parentField != null && parentField.IsChildOf(parent)); }
-
-		// Find: a child by name, or a descendant by a slash path of names.
-		public Transform Find(string name) {
-			Transform at = this;
-			foreach (string part in name.Split('/')) {
-				at = at.children.Find(c => c.name == part);
-				if (at == null) return null;
-			}
-			return at;
-		}
-		public Transform FindChild(string name) { return Find(name); }
-
-		public void Translate(Vector3 translation) { position += rotation * translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 	}
 }

@@ -1,22 +1,17 @@
-// Stand-in for the iTween plugin: MoveTo/MoveFrom/MoveBy, ScaleTo/ScaleFrom/ScaleBy, Stop. A tween is an iTween component on
-// its target, stepped by its Update; keys as iTween's (lower-cased): x, y, z, position, path, amount, scale, time, speed, delay,
-// easetype, islocal, onstart/onupdate/oncomplete with ...target and ...params, sent by message.
+// Stand-in for the iTween plugin: MoveTo, ScaleTo/ScaleFrom. A tween is an iTween component on
+// its target, stepped by its Update; keys as iTween's (lower-cased): x, y, position, path, scale, time, speed, delay,
+// easetype, onstart/oncomplete with ...target and ...params, sent by message.
 using System;
 using System.Collections;
 using UnityEngine;
 
 public class iTween : MonoBehaviour {
-	public enum EaseType { easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic, easeInQuart, easeOutQuart, easeInOutQuart,
-		easeInQuint, easeOutQuint, easeInOutQuint, easeInSine, easeOutSine, easeInOutSine, easeInExpo, easeOutExpo, easeInOutExpo, easeInCirc,
-		easeOutCirc, easeInOutCirc, linear, spring, easeInBounce, easeOutBounce, easeInOutBounce, easeInBack, easeOutBack, easeInOutBack,
-		easeInElastic, easeOutElastic, easeInOutElastic, punch }
-
 	string type, method;
 	Hashtable args;
 	Vector3 from, to;
 	Vector3[] points;
 	float time, delay, elapsed;
-	bool local, running, stopped;
+	bool running, stopped;
 
 	public static Hashtable Hash(params object[] args) {
 		Hashtable table = new Hashtable();
@@ -25,23 +20,8 @@ public class iTween : MonoBehaviour {
 	}
 
 	public static void MoveTo(GameObject target, Hashtable args) { Launch(target, "move", "to", args); }
-	public static void MoveTo(GameObject target, Vector3 position, float time) { MoveTo(target, Hash("position", position, "time", time)); }
-	public static void MoveFrom(GameObject target, Hashtable args) { Launch(target, "move", "from", args); }
-	public static void MoveBy(GameObject target, Hashtable args) { Launch(target, "move", "by", args); }
-	public static void MoveBy(GameObject target, Vector3 amount, float time) { MoveBy(target, Hash("amount", amount, "time", time)); }
 	public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, "scale", "to", args); }
-	public static void ScaleTo(GameObject target, Vector3 scale, float time) { ScaleTo(target, Hash("scale", scale, "time", time)); }
 	public static void ScaleFrom(GameObject target, Hashtable args) { Launch(target, "scale", "from", args); }
-	public static void ScaleFrom(GameObject target, Vector3 scale, float time) { ScaleFrom(target, Hash("scale", scale, "time", time)); }
-	public static void ScaleBy(GameObject target, Hashtable args) { Launch(target, "scale", "by", args); }
-	public static void ScaleBy(GameObject target, Vector3 amount, float time) { ScaleBy(target, Hash("amount", amount, "time", time)); }
-
-	public static void Stop(GameObject target) {
-		foreach (iTween t in target.GetComponents<iTween>()) t.Halt();
-	}
-	public static void Stop() {
-		foreach (iTween t in FindObjectsOfType<iTween>()) t.Halt();
-	}
 
 	void Halt() {
 		stopped = true;
@@ -56,7 +36,6 @@ public class iTween : MonoBehaviour {
 		t.method = method;
 		t.args = Hash();
 		foreach (DictionaryEntry e in args) t.args[e.Key.ToString().ToLower()] = e.Value;
-		t.local = t.args.Contains("islocal") && (bool)t.args["islocal"];
 		t.time = t.args.Contains("time") ? Convert.ToSingle(t.args["time"]) : 1f;
 		t.delay = t.args.Contains("delay") ? Convert.ToSingle(t.args["delay"]) : 0f;
 		if (method == "from") {
@@ -67,34 +46,24 @@ public class iTween : MonoBehaviour {
 
 	Vector3 Current() {
 		if (type == "scale") return transform.localScale;
-		return local ? transform.localPosition : transform.position;
+		return transform.position;
 	}
 
 	void Apply(Vector3 v) {
 		if (type == "scale") transform.localScale = v;
-		else if (local) transform.localPosition = v;
 		else transform.position = v;
 	}
 
 	Vector3 Arg(string key, Vector3 value) {
 		object v = args[key];
-		if (v is Transform t) return type == "scale" ? t.localScale : t.position;
 		return v is Vector3 vec ? vec : value;
 	}
 
 	// Target: where the keys say the tween ends (for ...From: where it starts), from the value v it starts from.
 	Vector3 Target(Vector3 v) {
-		if (method == "by") {
-			Vector3 amount = Arg("amount", Vector3.zero);
-			if (args.Contains("x")) amount.x = Convert.ToSingle(args["x"]);
-			if (args.Contains("y")) amount.y = Convert.ToSingle(args["y"]);
-			if (args.Contains("z")) amount.z = Convert.ToSingle(args["z"]);
-			return type == "scale" ? Vector3.Scale(v, amount) : v + amount;
-		}
 		Vector3 end = Arg(type == "scale" ? "scale" : "position", v);
 		if (args.Contains("x")) end.x = Convert.ToSingle(args["x"]);
 		if (args.Contains("y")) end.y = Convert.ToSingle(args["y"]);
-		if (args.Contains("z")) end.z = Convert.ToSingle(args["z"]);
 		return end;
 	}
 
@@ -143,7 +112,6 @@ public class iTween : MonoBehaviour {
 		if (!running) Begin();
 		float t = time > 0 ? Mathf.Clamp01((elapsed - delay) / time) : 1f;
 		Apply(t >= 1f ? to : At(Ease(t)));
-		Send("onupdate");
 		if (t >= 1f) {
 			Halt();
 			Send("oncomplete");
@@ -156,15 +124,11 @@ public class iTween : MonoBehaviour {
 		target.SendMessage((string)args[key], args[key + "params"], SendMessageOptions.DontRequireReceiver);
 	}
 
-	// easetype: linear, the quadratic, expo and back curves; any other name runs linear.
+	// easetype: the expo and back curves; any other name runs linear.
 	float Ease(float t) {
 		string ease = args.Contains("easetype") ? args["easetype"].ToString() : "easeOutExpo";
 		const float s = 1.70158f;
 		switch (ease) {
-			case "easeInQuad": return t * t;
-			case "easeOutQuad": return -t * (t - 2);
-			case "easeInOutQuad": return t < 0.5f ? 2 * t * t : -1 + (4 - 2 * t) * t;
-			case "easeInExpo": return t == 0 ? 0 : Mathf.Pow(2, 10 * (t - 1));
 			case "easeOutExpo": return t == 1 ? 1 : 1 - Mathf.Pow(2, -10 * t);
 			case "easeInBack": return t * t * ((s + 1) * t - s);
 			case "easeOutBack": t -= 1; return t * t * ((s + 1) * t + s) + 1;
