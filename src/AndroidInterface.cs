@@ -304,7 +304,7 @@ public class AndroidInterface : PhoneInterface
 
     public void LoadStarDataCallBack(string StarStr)
     {
-        if (GameData.GetUnlockLevel(StarStr) > LevelConfig.unlock_level)
+        if (GameData.GetUnlockLevel(StarStr) >= LevelConfig.unlock_level)
         {
             GameData.LoadGameData(GameData.levelMode_Index, "star", StarStr);
         }
@@ -312,9 +312,9 @@ public class AndroidInterface : PhoneInterface
 
     public void LoadScoreDataCallBack(string ScoreStr)
     {
-        // Loads the string only when it unlocks more levels than are currently unlocked, so fewer
-        // unlocks never overwrite more.
-        if (GameData.GetUnlockLevel(ScoreStr) > LevelConfig.unlock_level)
+        // Loads the string only when it unlocks at least as many levels as are currently unlocked, so
+        // fewer unlocks never overwrite more.
+        if (GameData.GetUnlockLevel(ScoreStr) >= LevelConfig.unlock_level)
         {
             GameData.LoadGameData(GameData.levelMode_Index, "score", ScoreStr);
         }

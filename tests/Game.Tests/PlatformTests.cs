@@ -71,17 +71,19 @@ public class PlatformTests : GameTest {
 			Assert.Contains("FlowAdsObject", GameScene.Show());
 		}
 		Send("BackUmengData", "1");
-		Send("LoadScoreDataCallBack", "100|100|0|0|0|0");
-		Send("LoadStarDataCallBack", "3|3|3|0|0|0");
+		Send("LoadScoreDataCallBack", "100|200|300|0|0|0");
+		Send("LoadStarDataCallBack", "3|2|1|0|0|0");
 		Send("LoadStarDataCallBack", "1|0|0|0|0|0");
 		Send("LoadScoreDataCallBack", "50|0|0|0|0|0");
 		ToLevelMap();
 		string map = GameScene.Show();
 		Assert.Contains("ShopButtom", map);
-		Assert.Contains("level 3 open, stars 3", map);
+		Assert.Contains("level 1 open, stars 3", map);
+		Assert.Contains("level 2 open, stars 2", map);
+		Assert.Contains("level 3 open, stars 1", map);
 		Assert.Contains("level 4 open", map);
 		Assert.Contains("level 5 locked", map);
-		Assert.Contains("number 200", GameScene.Show("levelHighScore"));
+		Assert.Contains("number 600", GameScene.Show("levelHighScore"));
 
 		Send("LoadVerifyInfo", "com.other.game");
 		PlayerPrefs.SetInt("logTime", 9);
