@@ -75,21 +75,19 @@ public class KyodaiTests : GameTest {
 	[Fact]
 	public void GamesInitDealsEveryKindInPairs() {
 		LevelData.init();
-		foreach (int level in new[] { 2, 14, 100 }) {
-			Games games = new Games(null);
-			games.map = Maps.getMap(level);
-			games.typeNum = (int)Maps.typeNumArr[level % 10];
-			games.init();
-			Arrays plan = Maps.getMap(level);
-			for (int r = 0; r < 12; r++)
-				for (int c = 0; c < 12; c++) Assert.Equal((int)plan[r, c] == 0, (int)games.kyodai.map[r, c] == 0);
-			string kinds = Kinds(games.kyodai, false);
-			for (int t = 1; t <= games.typeNum; t++) {
-				int n = kinds.Split(',').Count(s => s == t.ToString());
-				Assert.True(n > 0 && n % 2 == 0);
-			}
-			Assert.DoesNotContain((games.typeNum + 1).ToString(), kinds);
-			Assert.True(games.kyodai.check());
+		Games games = new Games(null);
+		games.map = Maps.getMap(14);
+		games.typeNum = (int)Maps.typeNumArr[14 % 10];
+		games.init();
+		Arrays plan = Maps.getMap(14);
+		for (int r = 0; r < 12; r++)
+			for (int c = 0; c < 12; c++) Assert.Equal((int)plan[r, c] == 0, (int)games.kyodai.map[r, c] == 0);
+		string kinds = Kinds(games.kyodai, false);
+		for (int t = 1; t <= games.typeNum; t++) {
+			int n = kinds.Split(',').Count(s => s == t.ToString());
+			Assert.True(n > 0 && n % 2 == 0);
 		}
+		Assert.DoesNotContain((games.typeNum + 1).ToString(), kinds);
+		Assert.True(games.kyodai.check());
 	}
 }

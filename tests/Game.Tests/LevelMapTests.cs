@@ -1,22 +1,6 @@
-using System.Collections;
-using System.Linq;
-using UnityEngine;
 using Xunit;
 
-public class LevelMapTests : GameTest {
-	// taps joinable pairs (found by the game's own Kyodai on the shown board) until the board is empty
-	static void ClearBoard() {
-		for (int n = 0; n < 60; n++) {
-			Fruit[] fruits = Object.FindObjectsOfType<Fruit>().Where(f => f.gameObject.activeInHierarchy).ToArray();
-			if (fruits.Length == 0) return;
-			Arrays map = new Arrays(12, 12, 0);
-			foreach (Fruit f in fruits) map[f.row, f.col] = f.type;
-			ArrayList p = new Kyodai(map).GetHelpArr(false);
-			GameScene.Tap("m" + p[0] + "_" + p[1]);
-			GameScene.Tap("m" + p[2] + "_" + p[3]);
-		}
-	}
-
+public class LevelMapTests : PlayTest {
 	[Fact]
 	public void MapShowsTheCurrentPageFlipsLocksAndGoesBack() {
 		Start();
@@ -62,7 +46,7 @@ public class LevelMapTests : GameTest {
 		GameScene.Tap("PlayButton");
 		GameScene.Tap("Level1");
 		Assert.Contains("MainPage(Clone) (240,400) page", GameScene.Show());
-		ClearBoard();
+		while (TapPair()) { }
 		GameScene.Wait(2);
 		GameScene.Tap("OkButton");
 		int stars = GameData.getStarOfLevel(1), score = GameData.getScoreOflevel(1);

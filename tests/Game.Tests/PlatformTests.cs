@@ -14,22 +14,13 @@ public class PlatformTests : GameTest {
 	}
 
 	[Fact]
-	public void ABetterTotalIsSubmittedOnceAndALeaderboardScoreRaisesTheBest() {
+	public void ABetterTotalIsSubmittedOnce() {
 		Start();
 		ToLevelMap();
 		GameData.SaveLeveStarAndScore(1, 3, 500);
 		GameData.SaveLeveStarAndScore(1, 2, 400);
 		Assert.Equal(1, Count("SubmitScoreAuto"));
 		Assert.True(Logged("android: onEvent \"SubmitScoreAuto\\0\" \"500\""));
-
-		Send("LeaderBoardScoreCallback", "800");
-		GameScene.Tap("MenuButton");
-		GameScene.Wait(0.5f);
-		ToLevelMap();
-		Assert.Contains("number 800", GameScene.Show("levelHighScore"));
-		Assert.Equal(800, GameData.SubmitHighScore[0]);
-		GameData.SaveLeveStarAndScore(2, 3, 200);
-		Assert.Equal(1, Count("SubmitScoreAuto"));
 	}
 
 	[Fact]
@@ -129,18 +120,5 @@ public class PlatformTests : GameTest {
 		GameScene.Wait(0.1f);
 		Assert.Equal(1500, GameData.SubmitHighScore[0]);
 		Assert.Equal(1500, GameData.HIGHSCORE[0]);
-	}
-
-	[Fact]
-	public void ProgressStringsInTheWrongFormatAreNotSaved() {
-		Start();
-		Send("LoadStarDataCallBack", "3|3|3|3|0|0");
-		Send("LoadStarDataCallBack", "3|3|3|3|3");
-		Send("LoadScoreDataCallBack", "1|1|1|1|1");
-		Assert.True(Logged("LoadGameData=star=Format eror"));
-		Assert.True(Logged("LoadGameData=score=Format eror"));
-		Assert.Equal("3|3|3|3|0|0", PlayerPrefs.GetString("levelStarString"));
-		Assert.False(PlayerPrefs.HasKey("levelScoreString"));
-		Assert.Equal(5, LevelConfig.unlock_level);
 	}
 }

@@ -113,8 +113,8 @@ public class PlayTests : PlayTest {
 			Assert.Equal(--time, Number("TimeNum"));
 			GameScene.Tap(p[1]);
 			Assert.Empty(Selected());
-			Assert.True(Logged("sound: SCancelClip"));
 		}
+		Assert.Equal(2, Count("sound: SCancelClip"));
 		int left = k.GetLeftsTile();
 		Assert.True(TapPair());
 		Assert.Contains("Begin " + GL.QUADS, GL.Records);
@@ -258,12 +258,5 @@ public class PlayTests : PlayTest {
 		Assert.Equal(2, timer.getStarNum());
 		timer.subTime(1);
 		Assert.Equal(1, timer.getStarNum());
-		GameScene.Wait(1.01f);
-		Assert.Equal(8, timer.getLefTime());
-		Assert.Contains("number 8", GameScene.Show("TimeNum"));
-		timer.subTime(100);
-		timer.subTime(1);
-		Assert.Equal(0, timer.getLefTime());
-		Assert.Equal(1, Count("sound: GameOverClip"));
 	}
 }

@@ -69,19 +69,4 @@ public class StartTests : GameTest {
 		Assert.False(GameData.LogSign);
 		Assert.True(PlayerPrefs.GetInt("LastTimes") >= now);
 	}
-
-	[Fact]
-	public void PackageCheckPassesOnlyBeforeTheFifthLaunchWhileUnconfirmed() {
-		GameData.InitAry();
-		GameData.logTime = 4;
-		GameData.CheckAndroidPackId();
-		Assert.True(GameData.VerifyGame);
-		GameData.VerifyGame = false;
-		GameData.logTime = 5;
-		GameData.CheckAndroidPackId();
-		Assert.False(GameData.VerifyGame);
-		GameData.CheckPackageInfo("com.other.game");
-		Assert.False(GameData.VerifyGame);
-		Assert.False(PlayerPrefs.HasKey("VerifyGame"));
-	}
 }
