@@ -24,10 +24,7 @@ public class EventDispatcher : MonoBehaviour {
 		if (!Listeners.ContainsKey(type)) {
 			Listeners.Add(type, new ArrayList());
 		}
-		ArrayList list = (ArrayList)Listeners[type];
-		if (!list.Contains(listener)) {
-			list.Add(listener);
-		}
+		((ArrayList)Listeners[type]).Add(listener);
 	}
 	
 	private void RemoveListener(string type, object listener) {

@@ -41,8 +41,6 @@ public class GameControl : MonoBehaviour {
 		CameraAdaptation.init();
 		
 		Music.Resume();
-		Music.audio.mute = !GameData.music;
-		Sound.audio.mute = !GameData.sound;
 		FlowAdsObject.Control = this;
 		
 		if (GameData.needUpdateOnline) {
