@@ -102,7 +102,6 @@ namespace UnityEngine {
 		public static void MouseUp(GameObject go) {
 			Engine.held = null;
 			go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
-			go.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
@@ -133,7 +132,7 @@ namespace UnityEngine {
 			return list;
 		}
 
-		// Sync: Awake / OnEnable / OnDisable for the object's hierarchy as it comes into or leaves the live scene.
+		// Sync: Awake / OnEnable for the object's hierarchy as it comes into the live scene.
 		internal static void Sync(GameObject go) {
 			if (go.destroyed) return;
 			foreach (Component c in go.components.ToArray()) {
@@ -147,10 +146,7 @@ namespace UnityEngine {
 				if (on && !mb.isOn) {
 					mb.isOn = true;
 					Call(mb, "OnEnable", null);
-				} else if (!on && mb.isOn) {
-					mb.isOn = false;
-					Call(mb, "OnDisable", null);
-				}
+				} else if (!on) mb.isOn = false;
 				if (mb.wasLive && !live) mb.StopAllCoroutines();
 				mb.wasLive = live;
 			}
@@ -261,12 +257,6 @@ namespace UnityEngine {
 				Collect(go, all);
 				foreach (GameObject g in all)
 					foreach (Component c in g.components.ToArray())
-						if (c is MonoBehaviour mb && mb.isOn) {
-							mb.isOn = false;
-							Call(mb, "OnDisable", null);
-						}
-				foreach (GameObject g in all)
-					foreach (Component c in g.components.ToArray())
 						if (c is MonoBehaviour mb && mb.awoken) Call(mb, "OnDestroy", null);
 				Transform p = go.transform.parentField;
 				if (p == null) roots.Remove(go);
@@ -274,13 +264,7 @@ namespace UnityEngine {
 				go.transform.parentField = null;
 				MarkDestroyed(go);
 			} else if (obj is Component comp && !(obj is Transform)) {
-				if (comp is MonoBehaviour mb) {
-					if (mb.isOn) {
-						mb.isOn = false;
-						Call(mb, "OnDisable", null);
-					}
-					if (mb.awoken) Call(mb, "OnDestroy", null);
-				}
+				if (comp is MonoBehaviour mb && mb.awoken) Call(mb, "OnDestroy", null);
 				comp.gameObject.components.Remove(comp);
 				comp.destroyed = true;
 			} else if (!(obj is Transform)) {
@@ -329,7 +313,7 @@ namespace UnityEngine {
 		public static void Log(object message) { EngineHost.Log(Text(message)); }
 	}
 
-	// PlayerPrefs: in memory, written through to EngineHost.PrefsFile as lines "i|f|s <tab> key <tab> value" (\t \n \\ escaped).
+	// PlayerPrefs: in memory, written through to EngineHost.PrefsFile as lines "i|s <tab> key <tab> value" (\t \n \\ escaped).
 	public static class PlayerPrefs {
 		internal static Dictionary<string, object> values = new Dictionary<string, object>();
 
@@ -344,9 +328,8 @@ namespace UnityEngine {
 			if (file == null) return;
 			StringBuilder sb = new StringBuilder();
 			foreach (KeyValuePair<string, object> e in values) {
-				string kind = e.Value is int ? "i" : e.Value is float ? "f" : "s";
-				string text = e.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : e.Value.ToString();
-				sb.Append(kind).Append('\t').Append(Escape(e.Key)).Append('\t').Append(Escape(text)).Append('\n');
+				string kind = e.Value is int ? "i" : "s";
+				sb.Append(kind).Append('\t').Append(Escape(e.Key)).Append('\t').Append(Escape(e.Value.ToString())).Append('\n');
 			}
 			File.WriteAllText(file, sb.ToString());
 		}
@@ -359,7 +342,6 @@ namespace UnityEngine {
 				if (parts.Length != 3) continue;
 				string key = Unescape(parts[1]), text = Unescape(parts[2]);
 				if (parts[0] == "i") values[key] = int.Parse(text, CultureInfo.InvariantCulture);
-				else if (parts[0] == "f") values[key] = float.Parse(text, CultureInfo.InvariantCulture);
 				else values[key] = text;
 			}
 		}

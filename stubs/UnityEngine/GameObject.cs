@@ -54,21 +54,6 @@ namespace UnityEngine {
 		public Component[] GetComponents(Type type) { return components.FindAll(c => type.IsInstanceOfType(c)).ToArray(); }
 		public T[] GetComponents<T>() { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c); }
 
-		public T GetComponentInChildren<T>() {
-			T[] all = GetComponentsInChildren<T>(false);
-			return all.Length > 0 ? all[0] : default(T);
-		}
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) {
-			List<T> found = new List<T>();
-			Collect(this, typeof(T), includeInactive, found);
-			return found.ToArray();
-		}
-		static void Collect<T>(GameObject go, Type type, bool includeInactive, List<T> found) {
-			if (!includeInactive && !go.activeSelfField) return;
-			foreach (Component c in go.components) if (type.IsInstanceOfType(c)) found.Add((T)(object)c);
-			foreach (Transform child in go._transform.children) Collect(child.gameObject, type, includeInactive, found);
-		}
-
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
@@ -121,7 +106,6 @@ namespace UnityEngine {
 		internal virtual void CopyFrom(Component src, Dictionary<Object, Object> map) { }
 
 		public T GetComponent<T>() { return gameObjectField.GetComponent<T>(); }
-		public T GetComponentInChildren<T>() { return gameObjectField.GetComponentInChildren<T>(); }
 
 		public void SendMessage(string methodName) { gameObjectField.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObjectField.SendMessage(methodName, value); }

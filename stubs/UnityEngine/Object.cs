@@ -55,15 +55,6 @@ namespace UnityEngine {
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation); }
 
 		public static void Destroy(Object obj, float t = 0f) { Engine.QueueDestroy(obj, t); }
-
-		public static Object[] FindObjectsOfType(Type type) {
-			List<Object> found = new List<Object>();
-			foreach (GameObject go in Engine.LiveObjects())
-				foreach (Component c in go.components)
-					if (type.IsInstanceOfType(c)) found.Add(c);
-			return found.ToArray();
-		}
-		public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
 	}
 
 	// Instantiate: clones the original's whole GameObject hierarchy, copies serialized fields and remaps references into it.
@@ -74,7 +65,7 @@ namespace UnityEngine {
 			GameObject root = CloneTree(src, map);
 			root.name = src.name + "(Clone)";
 			root.transform.localPosition = position ?? src.transform.position;
-			root.transform.localRotation = rotation ?? src.transform.rotation;
+			root.transform.angle = rotation.HasValue ? 0 : src.transform.worldAngle;
 			foreach (KeyValuePair<Object, Object> pair in map)
 				if (pair.Key is Component c) CopyComponent(c, (Component)pair.Value, map);
 			Engine.Sync(root);
@@ -88,7 +79,7 @@ namespace UnityEngine {
 			map[src] = go;
 			map[src.transform] = go.transform;
 			go.transform.localPosition = src.transform.localPosition;
-			go.transform.localRotation = src.transform.localRotation;
+			go.transform.angle = src.transform.angle;
 			go.transform.localScale = src.transform.localScale;
 			foreach (Component c in src.components) {
 				if (c is Transform || c is iTween) continue;
@@ -128,7 +119,6 @@ namespace UnityEngine {
 
 		static bool Serializable(Type t) {
 			if (t.IsArray) return t.GetArrayRank() == 1 && Plain(t.GetElementType());
-			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Plain(t.GetGenericArguments()[0]);
 			return Plain(t);
 		}
 
@@ -137,11 +127,6 @@ namespace UnityEngine {
 			if (v is Array a) {
 				Array copy = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
 				for (int i = 0; i < a.Length; i++) copy.SetValue(CopyValue(a.GetValue(i), map), i);
-				return copy;
-			}
-			if (v is IList list && v.GetType().IsGenericType) {
-				IList copy = (IList)Activator.CreateInstance(v.GetType());
-				foreach (object item in list) copy.Add(CopyValue(item, map));
 				return copy;
 			}
 			return v;

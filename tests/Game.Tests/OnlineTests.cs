@@ -135,7 +135,7 @@ public class OnlineTests : GameTest {
 	[Fact]
 	public void PopupsKeepToTheirRateTimeNetAndPlatformGates() {
 		Start();
-		MenuPage page = GameScene.Control.GetComponentInChildren<MenuPage>();
+		MenuPage page = GameObject.Find("MenuPage(Clone)").GetComponent<MenuPage>();
 		GameData.tujian_icon = "tui_icon";
 		GameData.tujian_appId = "app.one";
 		GameData.NetAvailable = 1;
