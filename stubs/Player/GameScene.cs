@@ -239,7 +239,6 @@ public static class GameScene {
 
 	public static void Pause() {
 		EngineHost.ApplicationPause(true);
-		EngineHost.Frame();
 	}
 
 	public static void Resume() {

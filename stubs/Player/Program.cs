@@ -1,11 +1,15 @@
 // Stand-in for the Unity host's player loop: parses the options, loads the scene through GameScene and turns
 // each typed line of standard input into a GameScene call (tap, wait, send, pause, resume, show, quit).
+// While paused (the app in the background) no frame runs: wait lets that much real time pass.
 using System;
 using System.Globalization;
+using System.Threading;
 using UnityEngine;
 
 namespace Player {
 	static class Program {
+		static bool paused;
+
 		static int Main(string[] args) {
 			EngineHost.Reset();
 			for (int i = 0; i < args.Length; i++) {
@@ -52,12 +56,15 @@ namespace Player {
 				break;
 			case "wait":
 				if (w.Length < 2 || !float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out s)) goto default;
-				GameScene.Wait(s);
+				if (paused) Thread.Sleep(TimeSpan.FromSeconds(s));
+				else GameScene.Wait(s);
 				break;
 			case "pause":
+				paused = true;
 				GameScene.Pause();
 				break;
 			case "resume":
+				paused = false;
 				GameScene.Resume();
 				break;
 			case "send":
