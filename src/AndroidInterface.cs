@@ -158,8 +158,8 @@ public class AndroidInterface : PhoneInterface
 		{
 			init();
 		}
-        // Unlike most methods here, this call has no debug check.
-        activity.Call("onEvent", texts);
+        if (!GameData.IsDebug)
+            activity.Call("onEvent", texts);
     }
 
 
@@ -192,7 +192,8 @@ public class AndroidInterface : PhoneInterface
 		{
 			init();
 		}
-        activity.Call("onEvent", texts);
+        if (!GameData.IsDebug)
+            activity.Call("onEvent", texts);
     }
 
     public void ShowShare()
@@ -202,7 +203,8 @@ public class AndroidInterface : PhoneInterface
 		{
 			init();
 		}
-        activity.Call("onEvent", texts);
+        if (!GameData.IsDebug)
+            activity.Call("onEvent", texts);
     }
 
     public void ShowInterstitial()

@@ -29,6 +29,7 @@ public class AnimRotation:BaseAnim{
 		}else{
 			ReverseValue = -1;
 		}
+		Source_Rotation_z = Current_Rotation_z = ReverseValue*Source_Rotation_z;
 
 		////////////////////////////////////////
 		if(autoStart){

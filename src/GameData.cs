@@ -402,6 +402,10 @@ public class GameData : MonoBehaviour
             {
                 for (int i = 0; i < Tmp.Length; i++)
                 {
+                    if (i >= cmaxHint)
+                    {
+                        HintArr.Add(2);
+                    }
                     HintArr[i] = int.Parse(Tmp[i]);
                 }
             }
@@ -455,16 +459,16 @@ public class GameData : MonoBehaviour
     {
         if (Type.Equals("star"))
         {
-            levelStarAry = new ArrayList();
-            for (int i = 0; i < LevelConfig.min_level; i++)
-            {
-                levelStarAry.Add(0);
-            }
             if (Data != null)
             {
                 string[] Tmp = Data.Split('|');
                 if (Tmp.Length > 5)
                 {
+                    levelStarAry = new ArrayList();
+                    for (int i = 0; i < LevelConfig.min_level; i++)
+                    {
+                        levelStarAry.Add(0);
+                    }
                     for (int i = 0; i < Tmp.Length; i++)
                     {
                         if (i >= LevelConfig.min_level)
@@ -487,16 +491,16 @@ public class GameData : MonoBehaviour
         }
         else if (Type.Equals("score"))
         {
-            levelScoreAry = new ArrayList();
-            for (int i = 0; i < LevelConfig.min_level; i++)
-            {
-                levelScoreAry.Add(0);
-            }
             if (Data != null)
             {
                 string[] Tmp = Data.Split('|');
                 if (Tmp.Length > 5)
                 {
+                    levelScoreAry = new ArrayList();
+                    for (int i = 0; i < LevelConfig.min_level; i++)
+                    {
+                        levelScoreAry.Add(0);
+                    }
                     for (int i = 0; i < Tmp.Length; i++)
                     {
                         if (i >= LevelConfig.min_level)

@@ -134,7 +134,8 @@ public class IntervalTimer : MonoBehaviour
 						updatePara["Percent"] = tmp;
 					else 
 						updatePara.Add("Percent" ,tmp);
-					CallBack(updateHandle,updatePara);
+					if(updateHandle != null)
+						CallBack(updateHandle,updatePara);
 				}
 			}
 			else if(loopType == 3)
@@ -170,7 +171,8 @@ public class IntervalTimer : MonoBehaviour
 	{
 		if(Pause)
 		{
-			LastTime = LastTime + Time.time - PauseTimes;
+			if(LastTime != 0)
+				LastTime = LastTime + Time.time - PauseTimes;
 			Pause = false;
 		}
 	}
@@ -271,6 +273,7 @@ public class IntervalTimer : MonoBehaviour
 		DelayTime = 0;
 		
 		Running = false;
+		Pause = false;
 		
 		updateHandle = null;
 		updatePara = null;

@@ -730,6 +730,7 @@ public class MainPage : PageInterface
 				if(le.DrawTimes > 15)
 				{
 					LineArrs.RemoveAt(i);
+					i--;
 					le.Dispose();
 					le = null;
 				}

@@ -55,7 +55,7 @@ public class MovieClip : Sprite{
 		if(m_dir == 1){
 			_currentFrame = 0;
 		}else{
-			_currentFrame = _totalFrames;
+			_currentFrame = _totalFrames + 1;
 		}
 		percent_col = 1f/total_col;
 		percent_row = 1f/total_tow;
@@ -228,8 +228,8 @@ public class MovieClip : Sprite{
 		m_end = false;
 		m_dir = -1;
 		_currentFrame = from+1;
-		if(_currentFrame > _totalFrames){
-			_currentFrame = _totalFrames;
+		if(_currentFrame > _totalFrames + 1){
+			_currentFrame = _totalFrames + 1;
 		}
 		stopFrame = to;
 		onEnterFrame("enterFrame",null);

@@ -130,10 +130,10 @@ public class PhoneInterface:EventDispatcher
 					int Gems=(int)data["Gems"];
 					GameConfig.GEMNUM=GameConfig.GEMNUM+Gems;
 					GameData.SaveGemNum();
+					GameData.activate_bool=1;
+					GameData.SaveIntPrefs("activate", 1);
 				}
 			}
-			GameData.activate_bool=1;
-			GameData.SaveIntPrefs("activate", 1);
 			break;
 
 		case "updateVersion":

@@ -85,6 +85,10 @@ public class ScreenAdaptation : AdapteInterface {
 		lineMaterial.hideFlags = HideFlags.HideAndDontSave;
 		lineMaterial.shader.hideFlags = HideFlags.HideAndDontSave;
 	}
+	
+	void OnDestroy(){
+		Destroy(lineMaterial);
+	}
 
 	void OnPostRender() {
 		if(CanDraw && Page!=null){

@@ -137,7 +137,7 @@ public class Sprite : EventDispatcher
 
 	public void SetLocalPostion (float x, float y)
 	{
-		this.transform.localPosition = new Vector3 (CoordinateSystem.getRealPos (x), CoordinateSystem.getRealPos (y), this.transform.position.z);
+		this.transform.localPosition = new Vector3 (CoordinateSystem.getRealPos (x), CoordinateSystem.getRealPos (y), this.transform.localPosition.z);
 	}
 
 	public void SetFlashPostion (float x, float y)

@@ -238,6 +238,11 @@ public class ComponentTests : GameTest {
 		Assert.Equal(2, ticks.Calls.Count);
 		EngineHost.Run(1.2f);
 		Assert.Equal(4, ticks.Calls.Count);
+		loop.PauseTimer();
+		loop.ClearInterval();
+		loop.StartIntervalLoop("Tick", null, null, 0.5f, 0);
+		EngineHost.Run(0.6f);
+		Assert.Equal(5, ticks.Calls.Count);
 		Assert.Equal(new[] { "Done v" }, done.Calls);
 		Assert.Equal(new[] { "Done" }, steps.Calls);
 		Assert.Empty(Lines);

@@ -80,6 +80,15 @@ public class PlatformTests : GameTest {
 		PlayerPrefs.SetInt("logTime", 9);
 		Start();
 		Assert.Contains("LockGameView", GameScene.Show());
+
+		GameData.IsDebug = true;
+		AndroidInterface debug = new GameObject("DebugBuild").AddComponent<AndroidInterface>();
+		GameScene.Wait(0.1f);
+		Lines.Clear();
+		debug.TostMessage("hi");
+		debug.ShowTwitter();
+		debug.ShowShare();
+		Assert.Empty(Lines);
 	}
 
 	[Fact]

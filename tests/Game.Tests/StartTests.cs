@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using Xunit;
 
@@ -13,10 +14,13 @@ public class StartTests : GameTest {
 		Assert.Equal(GameConfig.GEMNUM, PlayerPrefs.GetInt("GemNum"));
 
 		int gems = GameConfig.GEMNUM;
+		PlayerPrefs.SetString("HintString", "1|2");
 		Lines.Clear();
 		Start();
 		Assert.Equal(gems, GameConfig.GEMNUM);
 		Assert.False(Logged("ShowWindows"));
+		Assert.Equal(new ArrayList { 1, 2 }, GameData.HintArr);
+		Assert.Contains("PlayButton", GameScene.Show());
 	}
 
 	[Fact]
