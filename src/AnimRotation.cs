@@ -51,8 +51,7 @@ public class AnimRotation:BaseAnim{
 	//////////////////////////////////////
 	protected void UpdateAnim(){
 		if(isTime == 0){isTime = Time.time; return;}
-	    float CurrenTime = Time.time;
-		float use_time = CurrenTime-isTime;
+		float use_time = Time.time-isTime;
 		//////
 		if(AnimDelay > 0){
 			if(use_time > AnimDelay){

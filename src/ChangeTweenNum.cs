@@ -45,8 +45,7 @@ public class ChangeTweenNum : NumEffect
 		base.Change(Value);
 		
 		var add = (int)Value["Score"];
-		var tlAdd = (int)Value["add"];
-		this.tmp_add = tlAdd;
+		this.tmp_add = (int)Value["add"];
 		if(tmp_add == 0)
 		{
 			this.tmp_add = 5;

@@ -111,8 +111,8 @@ public class FlyScore_style : Sprite {
 
 		// Percent is taken as 0 to 1 progress and sampled on both splines, then converted from
 		// Flash coordinates back to Unity units.
-		float x = (float)spX.getPoint(tPercent);
-		float y = (float)spY.getPoint(tPercent);
+		float x = spX.getPoint(tPercent);
+		float y = spY.getPoint(tPercent);
 
 		float tUnityX = CoordinateSystem.FlashXToUnityX(x)  / 100;
 		float tUnityY = CoordinateSystem.FlashYToUnityY(y) / 100;
@@ -141,7 +141,6 @@ public class FlyScore_style : Sprite {
 		
 		moving2.Dispose();
 		// Listeners get the event before Dispose destroys the object.
-		FlyEvent e= new FlyEvent(Score);
 		dispatch(GameEvent.FLY_SCORE_END,new FlyEvent(Score));
 		Dispose();
 	}

@@ -593,7 +593,7 @@ public class GameData : MonoBehaviour
             CanSubmitToServer[levelMode_Index] = true;
             SaveTims++;
         }
-        if (int.Parse(levelStarAry[lev - 1] + "") < strNum || (int)levelStarAry[lev - 1] == 0)
+        if ((int)levelStarAry[lev - 1] < strNum || (int)levelStarAry[lev - 1] == 0)
         {
             CanSubmitToServer[levelMode_Index] = true;
             if (lev >= LevelConfig.unlock_level)
@@ -666,15 +666,12 @@ public class GameData : MonoBehaviour
 
     public static int getScoreOflevel(int lev)
     {
-        int sco = (int)levelScoreAry[lev - 1];
-        return sco;
+        return (int)levelScoreAry[lev - 1];
     }
 
     public static int getStarOfLevel(int lev)
     {
-        int num = (int)levelStarAry[lev - 1];
-
-        return num;
+        return (int)levelStarAry[lev - 1];
     }
 
     public static void saveHighSore(int index, bool submit = true)

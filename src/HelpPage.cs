@@ -102,10 +102,10 @@ public class HelpPage : PageInterface
 
     public void Adaptation()
     {
-        MoveBy(Icon.transform, 0, (float)ScreenAdaptation.clip_height / 2);
+        MoveBy(Icon.transform, 0, ScreenAdaptation.clip_height / 2);
 
-        MoveBy(WinName.transform, 0, (float)ScreenAdaptation.clip_height / 2);
-        MoveBy(HelpTxt.transform, 0, (float)ScreenAdaptation.clip_height * 2 / 3);
+        MoveBy(WinName.transform, 0, ScreenAdaptation.clip_height / 2);
+        MoveBy(HelpTxt.transform, 0, ScreenAdaptation.clip_height * 2 / 3);
         MoveBy(Play.transform, 0, ScreenAdaptation.clip_height);
         MoveBy(More.transform, 0, ScreenAdaptation.clip_height);
         MoveBy(Menu.transform, 0, ScreenAdaptation.clip_height);

@@ -219,8 +219,8 @@ public class LevelPage : PageInterface
         start_id = int.Parse(tmp_ary[1]);
         end_id = int.Parse(tmp_ary[2]);
 
-        prevEnable = start_id > 1 ? true : false;
-        nextEnable = end_id < LevelConfig.total_level ? true : false;
+        prevEnable = start_id > 1;
+        nextEnable = end_id < LevelConfig.total_level;
 
 
         ArrayList mapAry = LevelConfig.map[map_id] as ArrayList;
@@ -318,11 +318,11 @@ public class LevelPage : PageInterface
         }
         else if (type.Equals("next"))
         {
-            iTween.MoveTo(roadParent.gameObject, iTween.Hash("x", -CoordinateSystem.Unity_DesignWidth, "time", (float)0.5, "oncompletetarget", this.gameObject, "oncomplete", "ChangePageComplete"));
+            iTween.MoveTo(roadParent.gameObject, iTween.Hash("x", -CoordinateSystem.Unity_DesignWidth, "time", 0.5f, "oncompletetarget", this.gameObject, "oncomplete", "ChangePageComplete"));
         }
         else if (type.Equals("prev"))
         {
-            iTween.MoveTo(roadParent.gameObject, iTween.Hash("x", CoordinateSystem.Unity_DesignWidth, "time", (float)0.5, "oncompletetarget", this.gameObject, "oncomplete", "ChangePageComplete"));
+            iTween.MoveTo(roadParent.gameObject, iTween.Hash("x", CoordinateSystem.Unity_DesignWidth, "time", 0.5f, "oncompletetarget", this.gameObject, "oncomplete", "ChangePageComplete"));
         }
 
     }
@@ -378,7 +378,7 @@ public class LevelPage : PageInterface
             }
             YouIconObject.gameObject.transform.position = new Vector3(path[0].x, path[0].y, path[0].z);
 
-            iTween.MoveTo(YouIconObject.gameObject, iTween.Hash("path", path, "speed", (float)2, "delay", (float)1, "onstarttarget", this.gameObject, "onstart", "MoveYouIconStart", "oncompletetarget", this.gameObject, "oncomplete", "MoveYouIconComplete"));
+            iTween.MoveTo(YouIconObject.gameObject, iTween.Hash("path", path, "speed", 2f, "delay", 1f, "onstarttarget", this.gameObject, "onstart", "MoveYouIconStart", "oncompletetarget", this.gameObject, "oncomplete", "MoveYouIconComplete"));
 
         }
         else
@@ -443,8 +443,7 @@ public class LevelPage : PageInterface
         }
 
 
-        string result = map_id + "|" + start_id + "|" + end_id;
-        return result;
+        return map_id + "|" + start_id + "|" + end_id;
     }
 
     public string Get2AryObj(ArrayList tmpAry, int rowIndex, int colIndex)

@@ -93,7 +93,7 @@ public class MovieClip : Sprite{
 				
 				if(_currentFrame+1 <= _totalFrames){
 					_currentFrame ++;
-					setCurrentFrame(_currentFrame,(_currentFrame == stopFrame)?true:false);
+					setCurrentFrame(_currentFrame,_currentFrame == stopFrame);
 					m_nextTime = Time.time + m_speed;
 				}
 				
@@ -116,7 +116,7 @@ public class MovieClip : Sprite{
 				
 				if(_currentFrame - 1 >= 1){
 					_currentFrame --;
-					setCurrentFrame(_currentFrame,(_currentFrame == stopFrame)?true:false);
+					setCurrentFrame(_currentFrame,_currentFrame == stopFrame);
 					m_nextTime = Time.time + m_speed;
 				}
 				

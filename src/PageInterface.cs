@@ -78,9 +78,6 @@ public class PageInterface : AdapteInterface {
 		if(GameData.Platform!=GameConfig.IPHONE){
 			return;
 		}
-		if(GameData.IsDebug){
-			
-		}
 		if(PopupObj!=null){
 			return;
 		}

@@ -1,14 +1,12 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using LitJson;
 
 public class PhoneInterface:EventDispatcher
 {
 	[HideInInspector]
 	public GameControl Control;
-	private static Dictionary<string, int> an;
 	
 	public void init(){
 	}
@@ -187,7 +185,7 @@ public class PhoneInterface:EventDispatcher
 			}
 			break;
 		case "IAdUnit":
-			if((object)data["IAd_Unit"]!=null){
+			if(data["IAd_Unit"]!=null){
 				string IAd_Unit=(string)data["IAd_Unit"];
 				if(IAd_Unit!=null && !IAd_Unit.Equals (string.Empty)){
 					if(!IAd_Unit.Equals(GameData.IAd_Unit)){

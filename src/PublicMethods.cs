@@ -9,8 +9,7 @@ public class publicMethods
 		ArrayList ReturnValAry = new ArrayList();
 		for (int i = TmpAry.Count; i > 0; i--)
 		{
-			int p = TmpAry.Count;
-			int rndval = UnityEngine.Random.Range(0,p);
+			int rndval = UnityEngine.Random.Range(0,TmpAry.Count);
 			ReturnValAry.Add(TmpAry[rndval]);
 			TmpAry.RemoveAt(rndval);
 		}
@@ -19,13 +18,12 @@ public class publicMethods
 	
 	public static int getRandom(int min, int max)
 	{
-		return min + Mathf.FloorToInt(UnityEngine.Random.Range(0, max - min));
+		return min + UnityEngine.Random.Range(0, max - min);
 	}
 	
 	public static int GetTimes() {
 		System.DateTime now1 = System.DateTime.Now;
-        int timeNow = now1.Second + now1.Minute*60 + now1.Hour*60*60 + now1.Day*60*60*24 + now1.Month*30*24*60*60; //一个月按30天算
-		return timeNow;
+        return now1.Second + now1.Minute*60 + now1.Hour*60*60 + now1.Day*60*60*24 + now1.Month*30*24*60*60; //一个月按30天算
 	}
 	
 }

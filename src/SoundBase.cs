@@ -55,8 +55,7 @@ public class SoundBase : Sprite {
 			foreach (DictionaryEntry myDE in WaitHash) {
 				SoundUO temp_sound_UO = (SoundUO)WaitHash[myDE.Key];
 				if (temp_sound_UO.lastTime != 0) {
-					float T_Time = Time.time;
-					if ((T_Time - temp_sound_UO.lastTime) > temp_sound_UO.waitTime) {
+					if ((Time.time - temp_sound_UO.lastTime) > temp_sound_UO.waitTime) {
 						WaitHash.Remove(myDE.Key);
 						break;
 					}

@@ -83,11 +83,11 @@ public class Spline {
 	
 	//get point gradient
 	private float getGradient(int i,float t) {
-		return GetGradient(Get2Keys(i,0),Get2Keys((int)(i+1),0),Get2Keys(i,1),Get2Keys((int)(i+1),1),t);
+		return GetGradient(Get2Keys(i,0),Get2Keys(i+1,0),Get2Keys(i,1),Get2Keys(i+1,1),t);
 	}
 	//get point frame
 	private float getFrame(int i,float t) {
-		return SplineInterpolation(Get2Keys(i,0),Get2Keys((int)(i+1),0),Get2Keys(i,1),Get2Keys((int)(i+1),1),t);
+		return SplineInterpolation(Get2Keys(i,0),Get2Keys(i+1,0),Get2Keys(i,1),Get2Keys(i+1,1),t);
 	}
 	//spline interpolation
 	private float SplineInterpolation(float x1,float x2,float r1,float r2,float t) {

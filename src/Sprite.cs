@@ -78,9 +78,7 @@ public class Sprite : EventDispatcher
 
 	private bool Enable {
 		get{
-			bool bol = true;
-			
-			return this.gameObject.activeSelf == bol;
+			return this.gameObject.activeSelf;
 		}
 		set{ 
 			

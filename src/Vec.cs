@@ -73,7 +73,7 @@ public class Vec
     {
         float dx = x-other.x;
         float dy = y-other.y;
-        return (float)Mathf.Sqrt(dx*dx+dy*dy);
+        return Mathf.Sqrt(dx*dx+dy*dy);
     }
 
     //Update the vector position
@@ -104,7 +104,7 @@ public class Vec
     {
         float dx = other.x-x;
         float dy = other.y-y;
-        float dd = (float)Mathf.Sqrt(dx*dx+dy*dy);
+        float dd = Mathf.Sqrt(dx*dx+dy*dy);
         // diff is positive when the pair is closer than the rest length and negative when
         // stretched. Each end moves half the error. For example, rest 10 and current 12 gives diff
         // -2, so each point moves 1 toward the other and they end 10 apart.
@@ -130,7 +130,7 @@ public class Vec
 	{
 		float dx = other.x-x;
         float dy = other.y-y;
-        float dd = (float)Mathf.Sqrt(dx*dx+dy*dy);
+        float dd = Mathf.Sqrt(dx*dx+dy*dy);
         float diff = distance - dd;
         if (dd == 0)
         {
