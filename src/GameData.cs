@@ -14,7 +14,7 @@ public class GameData : MonoBehaviour
     public static bool music = true;
     public static bool sound = true;
     public static float Step = 10;
-    public static int Platform = 2;
+    public static int Platform = GameConfig.ANDROID;
     // 0-unity,1-ios,2-and
     public static string more_url = "https://itunes.apple.com/us/artist/sample-developer/id000000000";
     public static string develop_Name = "sample-developer";
@@ -70,7 +70,7 @@ public class GameData : MonoBehaviour
     /// 0-PORTRAIR,1-LANDSCAPE
     /// </summary>
     public static int ScreenMode;
-    public static int ScreenAlign = 1;
+    public static int ScreenAlign = GameConfig.SCREENALIGNCENTER;
     public static int tuijian_Rate = 0;
     public static int update_time = 0;
     public static bool updateData;

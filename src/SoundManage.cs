@@ -31,7 +31,7 @@ public class SoundManage : SoundBase {
 		case 5:
 		case 6:
 		case 7:
-			Play(StarsClip[SoundId - 5], v, wait, SoundId);
+			Play(StarsClip[SoundId - GameConfig.StarsClip], v, wait, SoundId);
 			break;
 		case 8:
 			Play(PressFruitClip, v, wait, SoundId);
