@@ -340,17 +340,17 @@ public class GameData : MonoBehaviour
             }
             if (str != null)
             {
-                string[] Tmp = str.Split('|');
-                if (Tmp.Length > 5)
+                string[] parts = str.Split('|');
+                if (parts.Length > 5)
                 {
-                    for (int i = 0; i < Tmp.Length; i++)
+                    for (int i = 0; i < parts.Length; i++)
                     {
                         if (i >= LevelConfig.min_level)
                         {
                             levelStarAry.Add(0);
                         }
-                        levelStarAry[i] = int.Parse(Tmp[i]);
-                        if (int.Parse(Tmp[i]) > 0)
+                        levelStarAry[i] = int.Parse(parts[i]);
+                        if (int.Parse(parts[i]) > 0)
                         {
                             LevelConfig.unlock_level = i + 2;
                         }
@@ -367,17 +367,17 @@ public class GameData : MonoBehaviour
             }
             if (str != null)
             {
-                string[] Tmp = str.Split('|');
-                if (Tmp.Length > 5)
+                string[] parts = str.Split('|');
+                if (parts.Length > 5)
                 {
-                    for (int i = 0; i < Tmp.Length; i++)
+                    for (int i = 0; i < parts.Length; i++)
                     {
                         if (i >= LevelConfig.min_level)
                         {
                             levelScoreAry.Add(0);
                         }
-                        levelScoreAry[i] = int.Parse(Tmp[i]);
-                        if (int.Parse(Tmp[i]) > 0)
+                        levelScoreAry[i] = int.Parse(parts[i]);
+                        if (int.Parse(parts[i]) > 0)
                         {
                             LevelConfig.unlock_level = i + 2;
                         }
@@ -387,7 +387,7 @@ public class GameData : MonoBehaviour
         }
     }
 
-    public static void InitHintAry(string HintTmp)
+    public static void InitHintAry(string hintString)
     {
         HintArr = new ArrayList();
         for (int i = 0; i < cmaxHint; i++)
@@ -395,18 +395,18 @@ public class GameData : MonoBehaviour
             HintArr.Add(2);
         }
 
-        if (HintTmp != null)
+        if (hintString != null)
         {
-            string[] Tmp = HintTmp.Split('|');
-            if (Tmp.Length > cmaxLevel)
+            string[] parts = hintString.Split('|');
+            if (parts.Length > cmaxLevel)
             {
-                for (int i = 0; i < Tmp.Length; i++)
+                for (int i = 0; i < parts.Length; i++)
                 {
                     if (i >= cmaxHint)
                     {
                         HintArr.Add(2);
                     }
-                    HintArr[i] = int.Parse(Tmp[i]);
+                    HintArr[i] = int.Parse(parts[i]);
                 }
             }
         }
@@ -461,22 +461,22 @@ public class GameData : MonoBehaviour
         {
             if (Data != null)
             {
-                string[] Tmp = Data.Split('|');
-                if (Tmp.Length > 5)
+                string[] parts = Data.Split('|');
+                if (parts.Length > 5)
                 {
                     levelStarAry = new ArrayList();
                     for (int i = 0; i < LevelConfig.min_level; i++)
                     {
                         levelStarAry.Add(0);
                     }
-                    for (int i = 0; i < Tmp.Length; i++)
+                    for (int i = 0; i < parts.Length; i++)
                     {
                         if (i >= LevelConfig.min_level)
                         {
                             levelStarAry.Add(0);
                         }
-                        levelStarAry[i] = int.Parse(Tmp[i]);
-                        if (int.Parse(Tmp[i]) > 0)
+                        levelStarAry[i] = int.Parse(parts[i]);
+                        if (int.Parse(parts[i]) > 0)
                         {
                             LevelConfig.unlock_level = i + 2;
                         }
@@ -493,22 +493,22 @@ public class GameData : MonoBehaviour
         {
             if (Data != null)
             {
-                string[] Tmp = Data.Split('|');
-                if (Tmp.Length > 5)
+                string[] parts = Data.Split('|');
+                if (parts.Length > 5)
                 {
                     levelScoreAry = new ArrayList();
                     for (int i = 0; i < LevelConfig.min_level; i++)
                     {
                         levelScoreAry.Add(0);
                     }
-                    for (int i = 0; i < Tmp.Length; i++)
+                    for (int i = 0; i < parts.Length; i++)
                     {
                         if (i >= LevelConfig.min_level)
                         {
                             levelScoreAry.Add(0);
                         }
-                        levelScoreAry[i] = int.Parse(Tmp[i]);
-                        if (int.Parse(Tmp[i]) > 0)
+                        levelScoreAry[i] = int.Parse(parts[i]);
+                        if (int.Parse(parts[i]) > 0)
                         {
                             LevelConfig.unlock_level = i + 2;
                         }
@@ -566,11 +566,11 @@ public class GameData : MonoBehaviour
     }
 
     //save the {star and score}
-    public static void SaveLeveStarAndScore(int lev, int strNum, int sco)
+    public static void SaveLeveStarAndScore(int lev, int starNum, int sco)
     {
         if (IsDebug)
         {
-            print("SaveLeveStarAndScore==" + lev + "==" + strNum + "==" + sco);
+            print("SaveLeveStarAndScore==" + lev + "==" + starNum + "==" + sco);
         }
         string leveStaeStr = string.Empty;
         string levelScoreStr = string.Empty;
@@ -593,7 +593,7 @@ public class GameData : MonoBehaviour
             CanSubmitToServer[levelMode_Index] = true;
             SaveTims++;
         }
-        if ((int)levelStarAry[lev - 1] < strNum || (int)levelStarAry[lev - 1] == 0)
+        if ((int)levelStarAry[lev - 1] < starNum || (int)levelStarAry[lev - 1] == 0)
         {
             CanSubmitToServer[levelMode_Index] = true;
             if (lev >= LevelConfig.unlock_level)
@@ -602,7 +602,7 @@ public class GameData : MonoBehaviour
                 LevelConfig.current_level = LevelConfig.unlock_level;
                 LevelConfig.before_level = lev;
             }
-            levelStarAry[lev - 1] = strNum;
+            levelStarAry[lev - 1] = starNum;
             for (int j = 0; j < LevelConfig.total_level; j++)
             {
                 if (j == LevelConfig.total_level - 1)
@@ -738,17 +738,17 @@ public class GameData : MonoBehaviour
     {
         if (Data != null && !Data.Equals(string.Empty))
         {
-            int Num = -1;
-            string[] _Array = Data.Split('|');
+            int unlockLevel = -1;
+            string[] parts = Data.Split('|');
 
-            for (int i = 0; i < _Array.Length; i++)
+            for (int i = 0; i < parts.Length; i++)
             {
-                if (int.Parse(_Array[i]) > 0)
+                if (int.Parse(parts[i]) > 0)
                 {
-                    Num = i + 2;
+                    unlockLevel = i + 2;
                 }
             }
-            return Num;
+            return unlockLevel;
         }
         return -1;
     }

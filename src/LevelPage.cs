@@ -197,27 +197,27 @@ public class LevelPage : PageInterface
         curentpageObject.transform.parent = roadParent.transform;
         SelectObj_ary = new ArrayList();
 
-        string position = string.Empty;
+        string mapInfo = string.Empty;
         if (type.Equals("init"))
         {
-            position = getMapInfo(LevelConfig.current_level);
+            mapInfo = getMapInfo(LevelConfig.current_level);
         }
         else if (type.Equals("next"))
         {
             curentpageObject.transform.position = new Vector3(CoordinateSystem.Unity_DesignWidth, 0);
-            position = getMapInfo(end_id + 1);
+            mapInfo = getMapInfo(end_id + 1);
         }
         else if (type.Equals("prev"))
         {
-            position = getMapInfo(start_id - 1);
+            mapInfo = getMapInfo(start_id - 1);
             curentpageObject.transform.position = new Vector3(-CoordinateSystem.Unity_DesignWidth, 0);
         }
 
 
-        string[] tmp_ary = position.Split('|');
-        map_id = int.Parse(tmp_ary[0]);
-        start_id = int.Parse(tmp_ary[1]);
-        end_id = int.Parse(tmp_ary[2]);
+        string[] mapInfoParts = mapInfo.Split('|');
+        map_id = int.Parse(mapInfoParts[0]);
+        start_id = int.Parse(mapInfoParts[1]);
+        end_id = int.Parse(mapInfoParts[2]);
 
         prevEnable = start_id > 1;
         nextEnable = end_id < LevelConfig.total_level;
@@ -304,11 +304,11 @@ public class LevelPage : PageInterface
 
         if (start_id > LevelConfig.unlock_level)
         {
-            LevelLock Page = (LevelLock)GameObject.Instantiate(PageLock_link);
-            Page.transform.parent = curentpageObject.transform;
-            Page.transform.localPosition = new Vector3(0, 0 + ScreenAdaptation.clip_height, Page.transform.localPosition.z);
-            Page.transform.position = new Vector3(Page.transform.position.x, Page.transform.position.y, -2);
-            Page.Init();
+            LevelLock pageLock = (LevelLock)GameObject.Instantiate(PageLock_link);
+            pageLock.transform.parent = curentpageObject.transform;
+            pageLock.transform.localPosition = new Vector3(0, 0 + ScreenAdaptation.clip_height, pageLock.transform.localPosition.z);
+            pageLock.transform.position = new Vector3(pageLock.transform.position.x, pageLock.transform.position.y, -2);
+            pageLock.Init();
         }
 
 
@@ -353,12 +353,12 @@ public class LevelPage : PageInterface
             Destroy(beforepageObject.gameObject);
             beforepageObject = null;
         }
-        Vector3 tmp = new Vector3(YouIconObject.transform.position.x, YouIconObject.transform.position.y, YouIconObject.transform.position.z);
+        Vector3 youIconPos = new Vector3(YouIconObject.transform.position.x, YouIconObject.transform.position.y, YouIconObject.transform.position.z);
         roadParent.transform.position = new Vector3(0f, 0);
         curentpageObject.transform.position = new Vector3(0, 0);
         if (YouIconObject.gameObject.activeSelf)
         {
-            YouIconObject.transform.position = tmp;
+            YouIconObject.transform.position = youIconPos;
         }
 
         if (!faceShow)

@@ -341,7 +341,7 @@ public class MainPage : PageInterface
 		return true;
 	}
 	
-	public bool CanyDrag(string Name)
+	public bool TryUseTool(string Name)
 	{
 		if(isPause || LineArrs!=null && LineArrs.Count > 0 || Suffering || Searching || GameisEnd)
 		{
@@ -380,7 +380,7 @@ public class MainPage : PageInterface
 	
 	public void SearchHandle()
 	{
-		if(CanyDrag("Search"))
+		if(TryUseTool("Search"))
 		{
 			Control.Sound.PlaySound(GameConfig.HintClip, 1, 0);
 			
@@ -409,7 +409,7 @@ public class MainPage : PageInterface
 	{
 		if(games.kyodai.GetLeftsTile() > games.typeNum + 4 )
 		{
-			if(CanyDrag("Frush"))
+			if(TryUseTool("Frush"))
 			{
 				Control.Sound.PlaySound(GameConfig.FrushClip, 1, 0);
 				gameTimer.addTime(1f);
@@ -512,8 +512,8 @@ public class MainPage : PageInterface
 		if(games.kyodai != null)
 		{
 			SufferNum = 0;
-			bool isEnd = games.kyodai.disorder();
-			if(!isEnd)
+			bool hasPair = games.kyodai.disorder();
+			if(!hasPair)
 			{
 				ShowGameOver("game over");
 				return;

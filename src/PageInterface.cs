@@ -82,8 +82,8 @@ public class PageInterface : AdapteInterface {
 			return;
 		}
 		if(!Show){
-			int ballShowRate=Random.Range(0,10);
-			if(ballShowRate>=GameData.tuijian_Rate){
+			int roll=Random.Range(0,10);
+			if(roll>=GameData.tuijian_Rate){
 				return;
 			}
 		}
@@ -256,8 +256,8 @@ public class PageInterface : AdapteInterface {
 			return;
 		}
 		if(!Show){
-			int ballShowRate=Random.Range(0,10);
-			if(ballShowRate>=GameData.tuijian_Rate){
+			int roll=Random.Range(0,10);
+			if(roll>=GameData.tuijian_Rate){
 				return;
 			}
 		}

@@ -154,25 +154,25 @@ public class PhoneInterface:EventDispatcher
 			}
 			break;
 		case "TuiRate":
-			int ballRate=(int)data["TuiRate"];
-			if(GameData.tuijian_Rate!=ballRate){
-				GameData.tuijian_Rate=ballRate;
+			int tuiRate=(int)data["TuiRate"];
+			if(GameData.tuijian_Rate!=tuiRate){
+				GameData.tuijian_Rate=tuiRate;
 				GameData.SaveIntPrefs("tuijian_Rate", GameData.tuijian_Rate);
 			}
 			break;
 		case "TuiIcon":
-			string ballIcon=(string)data["TuiIcon"];
-			if(GameData.tujian_icon!=ballIcon){
-				GameData.tujian_icon=ballIcon;
+			string tuiIcon=(string)data["TuiIcon"];
+			if(GameData.tujian_icon!=tuiIcon){
+				GameData.tujian_icon=tuiIcon;
 				GameData.SaveStringPrefs("tujian_icon", GameData.tujian_icon);
 			}
 			break;
 		case "TuiAppId":
-			string ballAppId=(string)data["TuiAppId"];
-			if(GameData.tujian_appId!=ballAppId){
+			string tuiAppId=(string)data["TuiAppId"];
+			if(GameData.tujian_appId!=tuiAppId){
 				GameData.SaveIntPrefs(GameData.tujian_appId+"_tui", 0);
 				GameData.SaveIntPrefs("LastPopTuiTimes", 0);
-				GameData.tujian_appId=ballAppId;
+				GameData.tujian_appId=tuiAppId;
 				GameData.SaveStringPrefs("tujian_appId", GameData.tujian_appId);
 				
 			}
@@ -295,12 +295,12 @@ public class PhoneInterface:EventDispatcher
 			}
 		}
 	}
-	private string adaptationHost(string hostStr,string part){
+	private string adaptationHost(string hostStr,string port){
 		string host=hostStr;
 		if(host.EndsWith("/")){
 			host=hostStr.Substring(0,hostStr.Length-1);
 		}
-		host = host + ":" + part;
+		host = host + ":" + port;
 		return host;
 	}
 	public void RequestGameData() {
