@@ -45,18 +45,18 @@ public class AnimRotation:BaseAnim{
 			StopAnim();
 		}
 		isRunAnim = true;
-		isTime = Time.time;
+		phaseStartTime = Time.time;
 		onEnterFrame("UpdateAnim", null);
 	}
 	//////////////////////////////////////
 	protected void UpdateAnim(){
-		if(isTime == 0){isTime = Time.time; return;}
-		float use_time = Time.time-isTime;
+		if(phaseStartTime == 0){phaseStartTime = Time.time; return;}
+		float use_time = Time.time-phaseStartTime;
 		//////
 		if(AnimDelay > 0){
 			if(use_time > AnimDelay){
 				AnimDelay = 0;
-				isTime = 0;
+				phaseStartTime = 0;
 			}
 			return;
 		}
@@ -76,7 +76,7 @@ public class AnimRotation:BaseAnim{
 		Current_Rotation_z = 0;
 		RemoveEnterFrame();
 		isRunAnim = false;
-		isTime = 0;
+		phaseStartTime = 0;
 	}
 	
 	//////////////////////

@@ -44,18 +44,18 @@ public class AnimScale:BaseAnim{
 			StopAnim();
 		}
 		isRunAnim = true;
-		isTime = Time.time;
+		phaseStartTime = Time.time;
 		onEnterFrame("UpdateAnim", null);
 	}
 	//////////////////////////////////////
 	protected void UpdateAnim(){
-		if(isTime == 0){isTime = Time.time; return;}
-		float use_time = Time.time-isTime;
+		if(phaseStartTime == 0){phaseStartTime = Time.time; return;}
+		float use_time = Time.time-phaseStartTime;
 		/////////////////////////////////
 		if(AnimDelay > 0){
 			if(use_time > AnimDelay){
 				AnimDelay = 0;
-				isTime = 0;
+				phaseStartTime = 0;
 			}
 			return;
 		}
@@ -66,7 +66,7 @@ public class AnimScale:BaseAnim{
 			if(use_time > ToBigTime){
 				AnimDirect++;
 				AnimDirect = AnimDirect%4;
-				isTime = 0;
+				phaseStartTime = 0;
 			}else{
 				float add_scale = use_time/ToBigTime;
 				 transform.localScale = new Vector3(Source_Loc_Scale+ScaleBig*add_scale, Source_Loc_Scale+ScaleBig*add_scale, 0);
@@ -76,7 +76,7 @@ public class AnimScale:BaseAnim{
 			if(use_time > ToBigTime){
 				AnimDirect++;
 				AnimDirect = AnimDirect%4;
-				isTime = 0;
+				phaseStartTime = 0;
 			}else{
 				float add_scale = use_time/ToBigTime;
 				 transform.localScale = new Vector3(Source_Loc_Scale+ScaleBig-(ScaleBig*add_scale), Source_Loc_Scale+ScaleBig-(ScaleBig*add_scale), 0);
@@ -86,7 +86,7 @@ public class AnimScale:BaseAnim{
 			if(use_time > ToSmallTime){
 				AnimDirect++;
 				AnimDirect = AnimDirect%4;
-				isTime = 0;
+				phaseStartTime = 0;
 			}else{
 				float add_scale = use_time/ToSmallTime;
 				 transform.localScale = new Vector3(Source_Loc_Scale-(ScaleSmall*add_scale), Source_Loc_Scale-(ScaleSmall*add_scale), 0);
@@ -96,7 +96,7 @@ public class AnimScale:BaseAnim{
 			if(use_time > ToSmallTime){
 				AnimDirect++;
 				AnimDirect = AnimDirect%4;
-				isTime = 0;
+				phaseStartTime = 0;
 				if(!isLoop){StopAnim();}
 			}else{
                 float add_scale = use_time / ToSmallTime;
@@ -114,7 +114,7 @@ public class AnimScale:BaseAnim{
 		RemoveEnterFrame();
 		isRunAnim = false;
 		AnimDirect = 0;
-		isTime = 0;
+		phaseStartTime = 0;
 	}
 	
 	//////////////////////

@@ -62,18 +62,18 @@ public class AnimUpDown:BaseAnim{
 			StopAnim();
 		}
 		isRunAnim = true;
-		isTime = Time.time;
+		phaseStartTime = Time.time;
 		onEnterFrame("UpdateAnim", null);
 	}
 	//////////////////////////////////////
 	protected void UpdateAnim(){
-		if(isTime == 0){isTime = Time.time; return;}
-		float use_time = Time.time-isTime;
+		if(phaseStartTime == 0){phaseStartTime = Time.time; return;}
+		float use_time = Time.time-phaseStartTime;
 		/////////////////////////////////
 		if(AnimDelay > 0){
 			if(use_time > AnimDelay){
 				AnimDelay = 0;
-				isTime = 0;
+				phaseStartTime = 0;
 			}
 			return;
 		}
@@ -83,7 +83,7 @@ public class AnimUpDown:BaseAnim{
 			if(use_time > UpTime){
 				AnimDirect++;
 				AnimDirect = AnimDirect%4;
-				isTime = 0;
+				phaseStartTime = 0;
 			}else{
 				float add_y = use_time/UpTime;
 				 transform.localPosition = new Vector3(transform.localPosition.x,Source_Loc_Y+(UpDis*add_y), 0);
@@ -93,7 +93,7 @@ public class AnimUpDown:BaseAnim{
 			if(use_time > UpTime){
 				AnimDirect++;
 				AnimDirect = AnimDirect%4;
-				isTime = 0;
+				phaseStartTime = 0;
 			}else{
 				float add_y = use_time/UpTime;
 				 transform.localPosition = new Vector3(transform.localPosition.x,Source_Loc_Y+UpDis-(UpDis*add_y), 0);
@@ -103,7 +103,7 @@ public class AnimUpDown:BaseAnim{
 			if(use_time > DownTime){
 				AnimDirect++;
 				AnimDirect = AnimDirect%4;
-				isTime = 0;
+				phaseStartTime = 0;
 			}else{
 				float add_y = use_time/DownTime;
 				 transform.localPosition = new Vector3(transform.localPosition.x,Source_Loc_Y-(DownDis*add_y), 0);
@@ -113,7 +113,7 @@ public class AnimUpDown:BaseAnim{
 			if(use_time > DownTime){
 				AnimDirect++;
 				AnimDirect = AnimDirect%4;
-				isTime = 0;
+				phaseStartTime = 0;
 				if(!isLoop){StopAnim();}else{ 
 				transform.localPosition = new Vector3(transform.localPosition.x,Source_Loc_Y, 0);
 				if(RanPos == 1){
@@ -135,7 +135,7 @@ public class AnimUpDown:BaseAnim{
 		RemoveEnterFrame();
 		isRunAnim = false;
 		AnimDirect = 0;
-		isTime = 0;
+		phaseStartTime = 0;
 	}
 	
 	//////////////////////

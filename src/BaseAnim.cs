@@ -6,7 +6,7 @@ using UnityEngine;
 public class BaseAnim:Sprite{
 	/////////动画模式
 	 protected int AnimDirect;
-	 protected float isTime;
+	 protected float phaseStartTime;
 	 protected float AnimDelay;
 	 //////////////
 	private bool _isRunAnim;
@@ -33,7 +33,7 @@ public class BaseAnim:Sprite{
 	////初始化设置
 	protected void Init(Hashtable Para){
 		AnimDirect = 0;
-		isTime = 0;
+		phaseStartTime = 0;
 		AnimDelay = 0;
 		_isRunAnim = false;
 		_isPause = false;

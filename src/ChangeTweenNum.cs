@@ -16,7 +16,7 @@ public class ChangeTweenNum : NumEffect
 		this.score = initScore;
 		
 		this.AddScore = 0;
-		this.tmp_add = 5;
+		this.addStep = 5;
 		this.ShowScore();
 	}
 	
@@ -36,7 +36,7 @@ public class ChangeTweenNum : NumEffect
 	}
 	
 	
-	private int tmp_add = 5;//!any=过度速度
+	private int addStep = 5;//!any=过度速度
 	
 	private float delay = 0;
 	
@@ -45,10 +45,10 @@ public class ChangeTweenNum : NumEffect
 		base.Change(Value);
 		
 		var add = (int)Value["Score"];
-		this.tmp_add = (int)Value["add"];
-		if(tmp_add == 0)
+		this.addStep = (int)Value["add"];
+		if(addStep == 0)
 		{
-			this.tmp_add = 5;
+			this.addStep = 5;
 		}
 		this.AddScore += add;
 		var dt = 0.01f;
@@ -58,21 +58,21 @@ public class ChangeTweenNum : NumEffect
 		}else if(AddScore < 100 )
 		{
 			dt = 0.02f;
-			if(tmp_add < 15)
+			if(addStep < 15)
 			{
-				tmp_add = 15;
+				addStep = 15;
 			}
 		}else if(AddScore > 1000 )
 		{
-			if(tmp_add < 60)
+			if(addStep < 60)
 			{
-				tmp_add = 60;
+				addStep = 60;
 			}
 		}else  if(AddScore > 150 )
 		{
-			if(tmp_add < 30)
+			if(addStep < 30)
 			{
-				tmp_add = 30;
+				addStep = 30;
 			}
 		}
 		
@@ -111,10 +111,10 @@ public class ChangeTweenNum : NumEffect
 		
 		if(this.AddScore >0)
 		{
-			if(AddScore - tmp_add>= 0)
+			if(AddScore - addStep>= 0)
 			{
-				this.score = score + tmp_add;
-				this.AddScore = AddScore - tmp_add;
+				this.score = score + addStep;
+				this.AddScore = AddScore - addStep;
 				
 				
 			}else{

@@ -11,7 +11,7 @@ public class IntervalTimer : MonoBehaviour
 	
 	private bool Pause;
 	
-	private float PauseTimes;
+	private float PauseStartTime;
 	
 	private String updateHandle;
 	private GameObject updatetarget;
@@ -21,7 +21,7 @@ public class IntervalTimer : MonoBehaviour
 	
 	private float LastTime;
 	
-	private  float  loopType;
+	private  float  loopType; //0:none,1:looptype,2:lertype,3:onetimetype
 	
 	private float DelayTime;
 	
@@ -31,8 +31,6 @@ public class IntervalTimer : MonoBehaviour
 	/** 引用*/
 	[HideInInspector]
 	public int Ease;
-	
-	//0:none,1:looptype,2:lertype,3:onetimetype
 
 	public IntervalTimer()
 	{
@@ -127,13 +125,13 @@ public class IntervalTimer : MonoBehaviour
 				}
 				else
 				{
-					float tmp = (t-LastTime)/timeValue;
+					float percent = (t-LastTime)/timeValue;
 					if(updatePara == null)
 						updatePara = new Hashtable();
 					if(updatePara.ContainsKey("Percent"))
-						updatePara["Percent"] = tmp;
+						updatePara["Percent"] = percent;
 					else 
-						updatePara.Add("Percent" ,tmp);
+						updatePara.Add("Percent" ,percent);
 					if(updateHandle != null)
 						CallBack(updateHandle,updatePara);
 				}
@@ -159,7 +157,7 @@ public class IntervalTimer : MonoBehaviour
 	{
 		if(Running && !Pause)
 		{
-			PauseTimes = Time.time;
+			PauseStartTime = Time.time;
 			Pause = true;			
 		}
 	}
@@ -172,7 +170,7 @@ public class IntervalTimer : MonoBehaviour
 		if(Pause)
 		{
 			if(LastTime != 0)
-				LastTime = LastTime + Time.time - PauseTimes;
+				LastTime = LastTime + Time.time - PauseStartTime;
 			Pause = false;
 		}
 	}
@@ -247,17 +245,17 @@ public class IntervalTimer : MonoBehaviour
 	/// </param>
 	private void CallBack(string callbackType, Hashtable callbackPara)
 	{
-		GameObject obj ;
+		GameObject receiver ;
 		
 		if(updatetarget == null)
-			obj = this.gameObject;
+			receiver = this.gameObject;
 		else 
-			obj = updatetarget ;
+			receiver = updatetarget ;
 		
 		if(callbackPara != null)
-			obj.SendMessage(callbackType,callbackPara);
+			receiver.SendMessage(callbackType,callbackPara);
 		else
-			obj.SendMessage(callbackType);
+			receiver.SendMessage(callbackType);
 	}
 	
 	/// <summary>

@@ -35,7 +35,7 @@ public class MovieClip : Sprite{
 	private float percent_col = 1f;
 	private int stopFrame = -1;
 	private int m_dir = 1;
-	private float m_speed = 0.02f;
+	private float m_frameInterval = 0.02f;
 	private float _delay = 0;
 	
 	public void init(int trow,int tcol,int dir,bool dSelf ,bool loop,bool start = false,float delay = 0){
@@ -94,7 +94,7 @@ public class MovieClip : Sprite{
 				if(_currentFrame+1 <= _totalFrames){
 					_currentFrame ++;
 					setCurrentFrame(_currentFrame,_currentFrame == stopFrame);
-					m_nextTime = Time.time + m_speed;
+					m_nextTime = Time.time + m_frameInterval;
 				}
 				
 				
@@ -117,7 +117,7 @@ public class MovieClip : Sprite{
 				if(_currentFrame - 1 >= 1){
 					_currentFrame --;
 					setCurrentFrame(_currentFrame,_currentFrame == stopFrame);
-					m_nextTime = Time.time + m_speed;
+					m_nextTime = Time.time + m_frameInterval;
 				}
 				
 				if(_currentFrame<=1){
@@ -137,14 +137,14 @@ public class MovieClip : Sprite{
 		}
 	}
 	
-	void setCurrentFrame(int frame,bool sframe){
+	void setCurrentFrame(int frame,bool stopHere){
 		
 		_currentFrame = frame;
 		int row = (frame-1)/total_col;
 		int col = (frame-1)%total_col;
 		this.renderer.material.mainTextureOffset = new Vector2(percent_col*col,percent_row*row);
 		
-		if(sframe){
+		if(stopHere){
 			RemoveEnterFrame();
 		}
 	}

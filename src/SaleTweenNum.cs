@@ -7,8 +7,8 @@ using System.Collections;
 
 public class SaleTweenNum : NumEffect {
 	
-	private float SaleCurTime = 0;
-	private float SaledoTime = 0.3f;
+	private float phaseStartTime = 0;
+	private float phaseDuration = 0.3f;
 	private bool DoBack = false;
 	
 	public SaleTweenNum() {
@@ -33,28 +33,28 @@ public class SaleTweenNum : NumEffect {
 		// Stopping the running update first lets a new change restart the pulse from scale 1.
 		RemoveEnterFrame();
 		DoBack = false;
-		SaleCurTime = 0f;
+		phaseStartTime = 0f;
 		onEnterFrame("UpdateTween",null);		
 	}
 	
 	public void UpdateTween() {
 		// 0 marks a phase that hasn't started yet; its start time is taken on its first frame, and
 		// this holds for the return phase too.
-		if(SaleCurTime == 0) {
-			SaleCurTime = Time.time;
+		if(phaseStartTime == 0) {
+			phaseStartTime = Time.time;
 		}
-		float ntime = Time.time - SaleCurTime;
-		if(ntime < SaledoTime) {
+		float elapsed = Time.time - phaseStartTime;
+		if(elapsed < phaseDuration) {
 			float s = 1;
 			if(!DoBack) {
-				s = 1 + linear(0,0.5f,ntime/SaledoTime);
+				s = 1 + linear(0,0.5f,elapsed/phaseDuration);
 			}else {
-				s = 1 + linear(0.5f,0,ntime/SaledoTime);
+				s = 1 + linear(0.5f,0,elapsed/phaseDuration);
 			}
 			Target.transform.localScale = new Vector3(s,s,s);
 		}else{
 			if(!DoBack) {
-				SaleCurTime = 0;
+				phaseStartTime = 0;
 				DoBack = true;
 			}else {
 				Target.transform.localScale = new Vector3(1, 1, 1);

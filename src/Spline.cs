@@ -21,11 +21,11 @@ public class Spline {
 		Calculate(false);
 	}
 	
-	private void addKey(float key) {
-		ArrayList Ary = new ArrayList();
-		Ary.Add(key);
-		Ary.Add(key);
-		keys.Add(Ary);
+	private void addKey(float value) {
+		ArrayList key = new ArrayList();
+		key.Add(value);
+		key.Add(value);
+		keys.Add(key);
 	}
 	private void Calculate(bool cycled){
 		if(cycled) {

@@ -77,12 +77,12 @@ public class Vec
     }
 
     //Update the vector position
-    public void update( float o)
+    public void update( float friction)
     {
         //apply velocity from the position between 
         //the old positions this time
         vx = x - px;
-        // Example: x=10, px=8, o=0.9 gives vx=2, px becomes 10, vx becomes 1.8 and x becomes 11.8.
+        // Example: x=10, px=8, friction=0.9 gives vx=2, px becomes 10, vx becomes 1.8 and x becomes 11.8.
         vy = y - py; 
 								
         //previous positions
@@ -90,8 +90,8 @@ public class Vec
         py = y;
 				
         //add a little friction
-        vx = vx * o; 
-        vy = vy * o;
+        vx = vx * friction; 
+        vy = vy * friction;
 				
         //apply velocity
         x=x+vx; 
