@@ -35,9 +35,9 @@ public class CoordinateSystem : MonoBehaviour
         Unity_Clip_Height = Flash_Clip_height / 100f;
     }
 
-    public static float getRealPos(float DesignW)
+    public static float getRealPos(float designPos)
     {
-        return DesignW / 100f;
+        return designPos / 100f;
     }
 
     //从Flash坐标转换成Unity坐标

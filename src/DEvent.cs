@@ -8,5 +8,5 @@ public class DEvent{
 		this.yy = yy;
 	}
 	
-	public static string EVENT_MOUSE_DRAG_UP = "mouse_draging";
+	public static string EVENT_MOUSE_DRAGING = "mouse_draging";
 }

@@ -97,7 +97,7 @@ public class Fonts : MonoBehaviour {
 		float rowCurrWidth = 0;
 		float rowCurrHeight = 0;
 		int currRow = 0;
-		ArrayList mulArr = new ArrayList();
+		ArrayList rows = new ArrayList();
 		ArrayList rowArr = new ArrayList();
 		int i = 0;
 		for (i = 0; i < strLength; i++) {
@@ -108,7 +108,7 @@ public class Fonts : MonoBehaviour {
 				rowCurrWidth = 0;
 				currRow ++;
 				if(rowArr.Count > 0) {
-					mulArr.Add(rowArr);
+					rows.Add(rowArr);
 					rowArr = new ArrayList();
 				}
 				continue;
@@ -137,17 +137,17 @@ public class Fonts : MonoBehaviour {
 			if(rowCurrWidth >= rowWidth) {
 				rowCurrWidth = 0;
 				currRow ++;
-				mulArr.Add(rowArr);
+				rows.Add(rowArr);
 				rowArr = new ArrayList();
 			}
 		}
 		if(rowArr.Count > 0) {
-			mulArr.Add(rowArr);
+			rows.Add(rowArr);
 			rowArr = new ArrayList();
 		};
 		i= 0;
-		for (i = 0; i < mulArr.Count; i++) {
-			SetRowFont(i,mulArr[i] as ArrayList);
+		for (i = 0; i < rows.Count; i++) {
+			SetRowFont(i,rows[i] as ArrayList);
 		}
 	}
 	//current Fonts MaxWidth
@@ -188,18 +188,18 @@ public class Fonts : MonoBehaviour {
 		}
 		//align
 		if(align == alignCenter) {
-			float okoffsetX = (totalWidth/2) / 100;
+			float alignOffsetX = (totalWidth/2) / 100;
 			i=0;
 			for(i = 0; i < length; i ++) {
 				GameObject tmpGame = tmpArr[i] as GameObject;
-				tmpGame.transform.position = new Vector3(tmpGame.transform.position.x - okoffsetX ,tmpGame.transform.position.y ,tmpGame.transform.position.z);
+				tmpGame.transform.position = new Vector3(tmpGame.transform.position.x - alignOffsetX ,tmpGame.transform.position.y ,tmpGame.transform.position.z);
 			}
 		}else if(align==alignRight) {
-			float okoffsetX = totalWidth / 100;
+			float alignOffsetX = totalWidth / 100;
 			i=0;
 			for(i = 0; i < length; i ++) {
 				GameObject tmpGame = tmpArr[i] as GameObject;
-				tmpGame.transform.position = new Vector3(tmpGame.transform.position.x - okoffsetX ,tmpGame.transform.position.y ,tmpGame.transform.position.z);
+				tmpGame.transform.position = new Vector3(tmpGame.transform.position.x - alignOffsetX ,tmpGame.transform.position.y ,tmpGame.transform.position.z);
 			}
 		}
 		tmpArr = null;

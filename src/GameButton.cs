@@ -33,15 +33,15 @@ public class GameButton : EventDispatcher {
 		Draging = true;
 	}
 	
-	public void SetDrag(bool T){
-		Draging = T;
+	public void SetDrag(bool value){
+		Draging = value;
 	}
 	
 	void OnMouseDrag(){
 		if(!LookDraging || !Draging){return;}
 	    Vector3 MPos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,0));
-		DEvent m_e = new DEvent(MPos.x,MPos.y);
-		dispatch(DEvent.EVENT_MOUSE_DRAG_UP,m_e);
+		DEvent dragEvent = new DEvent(MPos.x,MPos.y);
+		dispatch(DEvent.EVENT_MOUSE_DRAGING,dragEvent);
 	}
 	
 	void OnMouseUp(){

@@ -111,23 +111,23 @@ public class GameScoreScript : MonoBehaviour
             }
         }
 		currentScore = score;
-		int setNum = 0;
+		int digitCount = 0;
 		for(int i = 0 ; i < wei ; i++) {
-			int s = 0;
+			int digit = 0;
 			if(i == 0) {
-				setNum ++;
-				s = score % 10;
-				(NumList[i] as Num).setNum(s);
+				digitCount ++;
+				digit = score % 10;
+				(NumList[i] as Num).setNum(digit);
 			}else {
 				// Digit i is floor(score / 10^i) mod 10. For 305 with wei 4 the digits are 5, then
 				// 0 (kept because 305 > 99), then 3. The fourth digit is 0 and not visible, so the
 				// loop stops with three digits set.
-				s =(int)( Mathf.Floor(score/ Mathf.Pow(10,i)) % 10);
+				digit =(int)( Mathf.Floor(score/ Mathf.Pow(10,i)) % 10);
 				Num tNum = NumList[i] as Num;
 				
-				if(s > 0 || (s == 0 && tNum.visible && score!=0) || (score > Mathf.Pow(10,i+1)-1)) {
-					setNum ++;
-					tNum.setNum(s);
+				if(digit > 0 || (digit == 0 && tNum.visible && score!=0) || (score > Mathf.Pow(10,i+1)-1)) {
+					digitCount ++;
+					tNum.setNum(digit);
 				}else {
 					if(showAll) {
 						break;
@@ -140,11 +140,11 @@ public class GameScoreScript : MonoBehaviour
 			}
 		}
 		// With showAll, every slot is positioned, zeros included.
-		if(showAll) setNum = wei;
-		if(setNum >0) {
-			for (int i = 0; i < setNum; i ++) {
+		if(showAll) digitCount = wei;
+		if(digitCount >0) {
+			for (int i = 0; i < digitCount; i ++) {
 				Num tmpNum = NumList[i] as Num;
-				tmpNum.transform.position = new Vector3(transform.position.x + getpositionX(i,setNum),transform.position.y, 0);
+				tmpNum.transform.position = new Vector3(transform.position.x + getpositionX(i,digitCount),transform.position.y, 0);
 			}
 		}
 	}

@@ -39,7 +39,7 @@ public class Line
             // Pixel width turned into an offset scaled by screen width. For example, width 4 on a
             // 480-pixel-wide screen gives 1/480*4*2.5 ≈ 0.0208. Each side of a quad is pushed out
             // by this amount, so the full thickness is twice it.
-            float lineWidth1 = 1.0f / Screen.width * lineWidth * 2.5f;
+            float halfThickness = 1.0f / Screen.width * lineWidth * 2.5f;
 
             // A width of exactly 1 takes the GL.LINES path. Any other width builds quads.
             if (this.lineWidth == 1.0f)
@@ -60,9 +60,9 @@ public class Line
                 for (int i = 0; i < objsCount - 1; i++)
                 {
                     GL.Color(color);
-                    // b is scaled to length lineWidth1, and the quad corners are the two endpoints
+                    // b is scaled to length halfThickness, and the quad corners are the two endpoints
                     // pushed both ways along it.
-                    Vector3 b = (new Vector3(GetPoint(i + 1).y, GetPoint(i).x, nearClip) - new Vector3(GetPoint(i).y, GetPoint(i + 1).x, nearClip)).normalized * lineWidth1;
+                    Vector3 b = (new Vector3(GetPoint(i + 1).y, GetPoint(i).x, nearClip) - new Vector3(GetPoint(i).y, GetPoint(i + 1).x, nearClip)).normalized * halfThickness;
                     Vector3 start = new Vector3(GetPoint(i).x, GetPoint(i).y, nearClip);
                     Vector3 end = new Vector3(GetPoint(i + 1).x, GetPoint(i + 1).y, nearClip);
 
@@ -104,21 +104,21 @@ public class Line
     /* Test HitObject by Vector3 */
     public bool HitTestObject(Vector3 pos, GameObject Target, ArrayList Targets)
     {
-        Vector3 T2D = GetUnityPos(pos);
+        Vector3 unityPos = GetUnityPos(pos);
 
         // A 2D raycast with zero direction returns whatever collider lies under the point itself.
-        RaycastHit2D _hit = Physics2D.Raycast((Vector2)T2D, Vector2.zero);
+        RaycastHit2D _hit = Physics2D.Raycast((Vector2)unityPos, Vector2.zero);
 
         if (_hit.collider != null)
         {
-            GameObject tmpObj = _hit.collider.gameObject;
-            if (tmpObj != null)
+            GameObject hitObject = _hit.collider.gameObject;
+            if (hitObject != null)
             {
                 // A hit counts if it is Target or any entry in Targets. Either one may be null and
                 // is then skipped.
                 if (Target != null)
                 {
-                    if (tmpObj == Target)
+                    if (hitObject == Target)
                     {
                         return true;
                     }
@@ -128,7 +128,7 @@ public class Line
                     int lg = Targets.Count;
                     for (int i = 0; i < lg; i++)
                     {
-                        if ((Targets[i] as GameObject) == tmpObj)
+                        if ((Targets[i] as GameObject) == hitObject)
                         {
                             return true;
                         }

@@ -20,7 +20,7 @@ public class LineEffect:Line
 
 	public void reset()
 	{
-		ArrayList M = new ArrayList();
+		ArrayList points = new ArrayList();
 
 		int len = MyArr.length;
 		
@@ -34,8 +34,8 @@ public class LineEffect:Line
 		pre_X = Maps.offx + (int)MyArr[0,0] * Maps.dw;
 		pre_Y = Maps.offy + (int)MyArr[0,1] * Maps.dh;
 
-		float satp = 10;
-		M.Add( new Vec(pre_X  , pre_Y  ) );
+		float step = 10;
+		points.Add( new Vec(pre_X  , pre_Y  ) );
 
 		for(int i = 1;i<len;i++){
 			center_X = Maps.offx + (int)MyArr[i,0] *Maps.dw;
@@ -44,14 +44,14 @@ public class LineEffect:Line
 			float dx = center_X - pre_X;
 			float dy = center_Y - pre_Y;
 
-			float Length =Mathf.Round( Mathf.Sqrt(dx*dx+dy*dy) / satp  );
+			float stepCount =Mathf.Round( Mathf.Sqrt(dx*dx+dy*dy) / step  );
 
-			dx = dx / Length;
-			dy = dy / Length;
+			dx = dx / stepCount;
+			dy = dy / stepCount;
 
-			for(int j = 1;j < Length;j++)
+			for(int j = 1;j < stepCount;j++)
 			{
-				M.Add( new Vec(pre_X+ dx *j  + ( Random.Range(0f,1f) - 0.5f) *satp, pre_Y+dy*j  + ( Random.Range(0f,1f) - 0.5f) *satp) );
+				points.Add( new Vec(pre_X+ dx *j  + ( Random.Range(0f,1f) - 0.5f) *step, pre_Y+dy*j  + ( Random.Range(0f,1f) - 0.5f) *step) );
 			}
 
 			
@@ -59,9 +59,9 @@ public class LineEffect:Line
 			pre_X = center_X;
 			pre_Y = center_Y;
 		}		
-		M.Add( new Vec(Maps.offx + (int)MyArr[len -1,0] * Maps.dw  , Maps.offy + (int)MyArr[len-1,1]  * Maps.dh) );
+		points.Add( new Vec(Maps.offx + (int)MyArr[len -1,0] * Maps.dw  , Maps.offy + (int)MyArr[len-1,1]  * Maps.dh) );
 
-		pts = M;
+		pts = points;
 		
 
 		if(Screen.width>800){

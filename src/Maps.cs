@@ -25,24 +25,24 @@ public class Maps{
 	{
 		int row = nums.Count;
 		
-		Arrays M = new Arrays(row);
+		Arrays map = new Arrays(row);
 		
 		for(int i = 0;i < row;i ++){
-			M[i] = numToArr((int)nums[i]);
+			map[i] = numToArr((int)nums[i]);
 		}
 
-		return M;
+		return map;
 	}
 
-	static public ArrayList numToArr(int num,int L=12)
+	static public ArrayList numToArr(int num,int width=12)
 	{		
-		ArrayList A = new ArrayList();
+		ArrayList cells = new ArrayList();
 
-		for(int i = 0;i<L;i++){
-			A.Insert(0,(num & 0x1));
+		for(int i = 0;i<width;i++){
+			cells.Insert(0,(num & 0x1));
 			num >>=1;
 		}
 		
-		return A;
+		return cells;
 	}
 }

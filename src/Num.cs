@@ -31,16 +31,16 @@ public class Num : MonoBehaviour {
 		NumName = type;
 		for (int i=0; i<10; i++) {
 			if(NumberArray == null)	NumberArray = new ArrayList();
-			GameObject col = Instantiate(getQuoteObj(i),new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity) as GameObject;
-			col.transform.parent = transform;
-			col.transform.localScale = new Vector3(size, size, 0);
+			GameObject glyph = Instantiate(getDigitPrefab(i),new Vector3(transform.position.x,transform.position.y,0), Quaternion.identity) as GameObject;
+			glyph.transform.parent = transform;
+			glyph.transform.localScale = new Vector3(size, size, 0);
 			if(!sortName.Equals(string.Empty)) {
-				col.renderer.sortingLayerName = sortName;
-				col.renderer.sortingOrder=sortid;	
+				glyph.renderer.sortingLayerName = sortName;
+				glyph.renderer.sortingOrder=sortid;	
 			}
-			NumberArray.Add(col);
+			NumberArray.Add(glyph);
 			if(currentNum != i || !show)
-				setNumGone(col);
+				setNumGone(glyph);
             else
             {
                 visible = true;
@@ -55,42 +55,42 @@ public class Num : MonoBehaviour {
         visible = false;
         for (int i = 0; i < 10; i++)
         {
-            GameObject col = NumberArray[i] as GameObject;
+            GameObject glyph = NumberArray[i] as GameObject;
             if (currentNum != i || !show)
-                setNumGone(col);
+                setNumGone(glyph);
             else
             {
                 visible = true;
-                setNumShow(col);
+                setNumShow(glyph);
             }
         }
     }
 	
 	
 	
-	private void setNumGone(GameObject tmp) {
+	private void setNumGone(GameObject glyph) {
 		// Hiding moves the glyph to world y 1000 instead of deactivating it.
-		tmp.transform.position = new Vector3(transform.position.x,1000,transform.position.z);
+		glyph.transform.position = new Vector3(transform.position.x,1000,transform.position.z);
 	}
 	
-	private void setNumShow(GameObject tmp) {
-		tmp.transform.position = transform.position;
+	private void setNumShow(GameObject glyph) {
+		glyph.transform.position = transform.position;
 	}
 	
-	public void setNum(int tmp) {
+	public void setNum(int digit) {
 		// -1 hides the slot and falls back to index 0.
-		if(tmp==-1){
+		if(digit==-1){
 			visible = false;
 			setNumGone(NumberArray[currentNum] as GameObject);
 			currentNum = 0;
-		}else if(visible = true && currentNum != tmp) {
+		}else if(visible = true && currentNum != digit) {
 			setNumGone(NumberArray[currentNum]  as GameObject);
-			currentNum = tmp;
+			currentNum = digit;
 			setNumShow(NumberArray[currentNum] as GameObject);
 		}
 		else{
 			visible = true;
-			currentNum = tmp;
+			currentNum = digit;
 			setNumShow(NumberArray[currentNum] as GameObject);
 		}
 	}
@@ -99,7 +99,7 @@ public class Num : MonoBehaviour {
 	/// <summary>
 	/// Names other than the two sets return null.
 	/// </summary>
-	private GameObject getQuoteObj(int index) {
+	private GameObject getDigitPrefab(int index) {
 		if(NumName.Equals("Britannic")) {
 			return Britannic[index];
 		}else if(NumName.Equals("Yahoo")) {

@@ -22,24 +22,24 @@ public class ScreenAdaptation : AdapteInterface {
 		float curHeight = height;
 				
 		float ratio = curWidth / curHeight;
-		float MAX_RATIO=0;
+		float screenRatio=0;
 		if (GameData.ScreenMode == GameConfig.PORTRAIR) {
-			MAX_RATIO = (float)Screen.width / (float)Screen.height;
+			screenRatio = (float)Screen.width / (float)Screen.height;
 		} else {			
-			MAX_RATIO = (float)Screen.height / (float)Screen.width; 
+			screenRatio = (float)Screen.height / (float)Screen.width; 
 			
 			ratio = curHeight / curWidth;
 		}
-		if(MAX_RATIO<=MainAdShowRatio){
+		if(screenRatio<=MainAdShowRatio){
 			GameData.ShowMainAd=true;
 		}
-		if(MAX_RATIO>AdaptionMainRatio){
+		if(screenRatio>AdaptionMainRatio){
 			GameData.AdaptionMain=true;
 		}
-		if (ratio < MAX_RATIO) {
+		if (ratio < screenRatio) {
 			if (GameData.ScreenMode == GameConfig.PORTRAIR) {
 				
-				if(MAX_RATIO>maxRatio){
+				if(screenRatio>maxRatio){
 					curHeight = width / maxRatio;
 				}else{
 					curHeight = Screen.height * width / Screen.width;
@@ -54,7 +54,7 @@ public class ScreenAdaptation : AdapteInterface {
 				transform.position = new Vector3(transform.position.x, transform.position.y + clip_height, transform.position.z);
 				Buttom.transform.position=new Vector3(Buttom.transform.position.x, Buttom.transform.position.y+clip_height,Buttom.transform.position.z);
 			} else {
-				if(MAX_RATIO>maxRatio){
+				if(screenRatio>maxRatio){
 					curWidth = height / maxRatio;
 				}else{
 					curWidth = Screen.width * height / Screen.height;
