@@ -9,9 +9,9 @@ public class GameFonts : MonoBehaviour {
 	//init val
 	public Fonts font_link;
 	private Fonts fontObject;
-	//Para:offX,offY,fontWidth,rowWidth,rowHeight,sortLayer,sortID
+	//Para:offX,offY,fontWidth,rowWidth,rowHeight,sortLayer,sortId
 	//Para create fontWidth,rowWidth,rowHeight,offX,offY
-	//Para create sortName is layer name and id in the layer
+	//Para create sortLayer is layer name and sortId the id in the layer
 	public void Init(string fontName, string content, Hashtable Para) {
 		fontObject = Instantiate(font_link)as Fonts;
 		fontObject.transform.parent = transform;
@@ -19,7 +19,7 @@ public class GameFonts : MonoBehaviour {
 		fontObject.Init(fontName,content,Para);
 	}
 	
-	//get force Width
+	//get font Width
 	public float GetFontWidth() {
 		return fontObject.FontWidth;
 	}

@@ -36,11 +36,11 @@ public class MenuPage : PageInterface
 		MusicX.SetActive(!GameData.music);
 		Adaptation();
 			Hashtable htable;
-			GameFonts staticStrTT;
+			GameFonts label;
 		
-			staticStrTT = Instantiate(Fonts_link) as GameFonts;
-			staticStrTT.transform.position = new Vector3(PlayButton.transform.position.x,PlayButton.transform.position.y,0f);
-			staticStrTT.transform.parent = PlayButton.transform;
+			label = Instantiate(Fonts_link) as GameFonts;
+			label.transform.position = new Vector3(PlayButton.transform.position.x,PlayButton.transform.position.y,0f);
+			label.transform.parent = PlayButton.transform;
 			htable = new Hashtable();
 			htable.Add("offY",-10f);
 			htable.Add("fontWidth", 17f);
@@ -48,40 +48,40 @@ public class MenuPage : PageInterface
 			htable.Add("sortId", 2);
 			htable.Add("align", Fonts.alignCenter);
 	
-			staticStrTT.Init("font1","Start",htable);
+			label.Init("font1","Start",htable);
 		
-			staticStrTT = Instantiate(Fonts_link) as GameFonts;
-			staticStrTT.transform.position = new Vector3(MoreButton.transform.position.x,MoreButton.transform.position.y,0f);
-			staticStrTT.transform.parent = MoreButton.transform;
+			label = Instantiate(Fonts_link) as GameFonts;
+			label.transform.position = new Vector3(MoreButton.transform.position.x,MoreButton.transform.position.y,0f);
+			label.transform.parent = MoreButton.transform;
 			htable = new Hashtable();
 			htable.Add("offY",-10f);
 			htable.Add("fontWidth", 17f);
 			htable.Add("sortLayer", "GroundLayer");
 			htable.Add("sortId", 2);
 			htable.Add("align", Fonts.alignCenter);
-			staticStrTT.Init("font1","more game",htable);
+			label.Init("font1","more game",htable);
 		
-			staticStrTT = Instantiate(Fonts_link) as GameFonts;
-			staticStrTT.transform.position = new Vector3(HelpButton.transform.position.x,HelpButton.transform.position.y,0f);
-			staticStrTT.transform.parent = HelpButton.transform;
+			label = Instantiate(Fonts_link) as GameFonts;
+			label.transform.position = new Vector3(HelpButton.transform.position.x,HelpButton.transform.position.y,0f);
+			label.transform.parent = HelpButton.transform;
 			htable = new Hashtable();
 			htable.Add("offY",-10f);
 			htable.Add("fontWidth", 17f);
 			htable.Add("sortLayer", "GroundLayer");
 			htable.Add("sortId", 2);
 			htable.Add("align", Fonts.alignCenter);
-			staticStrTT.Init("font1","Help",htable);
+			label.Init("font1","Help",htable);
 		
-			staticStrTT = Instantiate(Fonts_link) as GameFonts;
-			staticStrTT.transform.position = new Vector3(RankButton.transform.position.x,RankButton.transform.position.y,0f);
-			staticStrTT.transform.parent = RankButton.transform;
+			label = Instantiate(Fonts_link) as GameFonts;
+			label.transform.position = new Vector3(RankButton.transform.position.x,RankButton.transform.position.y,0f);
+			label.transform.parent = RankButton.transform;
 			htable = new Hashtable();
 			htable.Add("offY",-10f);
 			htable.Add("fontWidth", 17f);
 			htable.Add("sortLayer", "GroundLayer");
 			htable.Add("sortId", 2);
 			htable.Add("align", Fonts.alignCenter);
-			staticStrTT.Init("font1","Ranking",htable);
+			label.Init("font1","Ranking",htable);
 	}
 	
 	public void Adaptation()

@@ -14,17 +14,17 @@ public class NoMoreLink :WindowsBase
 	}
 	
 	public void init(){
-		GameFonts Font =(GameFonts)GameFonts.Instantiate(Fonts_link);
+		GameFonts label =(GameFonts)GameFonts.Instantiate(Fonts_link);
 
-		Font.transform.position = new Vector3(NoMoreTxt.transform.position.x,NoMoreTxt.transform.position.y,0);
-		Font.transform.parent = NoMoreTxt.transform;
+		label.transform.position = new Vector3(NoMoreTxt.transform.position.x,NoMoreTxt.transform.position.y,0);
+		label.transform.parent = NoMoreTxt.transform;
 		Hashtable Props = new Hashtable();
 		Props.Add("offY",-10f);
 		Props.Add("fontWidth",28f);
 		Props.Add("sortLayer","win");
 		Props.Add("sortId",20);
 		Props.Add("align",Fonts.alignCenter);
-		Font.Init("font2","No More Link",Props);
+		label.Init("font2","No More Link",Props);
 
 		init(true, string.Empty);
 	}

@@ -13,7 +13,7 @@ public class TextTip : WindowsBase {
 	public GameObject rightObj;
 	public GameObject Text;
 	public IntervalTimer hideTime;
-	private IntervalTimer DimissTime;
+	private IntervalTimer DismissTimer;
 	private float center_width = 10;
 	private float left_width = 25;
 	private float right_width = 25;
@@ -21,18 +21,18 @@ public class TextTip : WindowsBase {
 	//init value	
 	//Para create
 	public void init(string fontName, string txtstr,Hashtable Para) {
-		if(DimissTime == null) {
-			DimissTime = Instantiate(hideTime)as IntervalTimer;
-			DimissTime.transform.parent = transform;
-			DimissTime.name = "Timer_" + IntervalTimer.ID;
-			DimissTime.ClearInterval();
+		if(DismissTimer == null) {
+			DismissTimer = Instantiate(hideTime)as IntervalTimer;
+			DismissTimer.transform.parent = transform;
+			DismissTimer.name = "Timer_" + IntervalTimer.ID;
+			DismissTimer.ClearInterval();
 		}
 		
-		GameFonts tf = Instantiate(Fonts_link)as GameFonts;
-		tf.transform.position = new Vector3(Text.transform.position.x,Text.transform.position.y,0);
-		tf.transform.parent = Text.transform;
-		tf.Init(fontName, txtstr,Para);
-		float width = tf.GetFontWidth();
+		GameFonts label = Instantiate(Fonts_link)as GameFonts;
+		label.transform.position = new Vector3(Text.transform.position.x,Text.transform.position.y,0);
+		label.transform.parent = Text.transform;
+		label.Init(fontName, txtstr,Para);
+		float width = label.GetFontWidth();
 		// The centre piece is 10 pixels wide, so text 200 pixels wide scales it by 20.
 		centerObj.transform.localScale = new Vector3(width/center_width,1,1);
         //移动左右两端的距离
@@ -43,12 +43,12 @@ public class TextTip : WindowsBase {
 	}
 	
 	protected void  WindowsIn() {
-		DimissTime.ClearInterval();
-		DimissTime.StartIntervalOneTime("WaitDissComplete",null,gameObject,1.3f,0);//显示时停顿时间
+		DismissTimer.ClearInterval();
+		DismissTimer.StartIntervalOneTime("WaitDissComplete",null,gameObject,1.3f,0);//显示时停顿时间
 	}
 	
 	public void WaitDissComplete() {
-		DimissTime.ClearInterval();
+		DismissTimer.ClearInterval();
 		Hide(string.Empty);
 	}
 	
@@ -57,7 +57,7 @@ public class TextTip : WindowsBase {
 	}
 
 	public void Dispose() {
-		DimissTime.Dispose();
+		DismissTimer.Dispose();
 		base.Dispose();
 		Destroy(gameObject);
 	}

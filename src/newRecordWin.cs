@@ -14,9 +14,9 @@ public class newRecordWin : WindowsBase
 	public void init()
 	{
 		Game.Control.Sound.PlaySound(GameConfig.newhighsClip, 1, 0);
-		var staticStrTT = Instantiate(Fonts_link) as GameFonts;
-		staticStrTT.transform.position = new Vector3(recordTxt.transform.position.x,recordTxt.transform.position.y,0);
-		staticStrTT.transform.parent = recordTxt.transform;
+		var label = Instantiate(Fonts_link) as GameFonts;
+		label.transform.position = new Vector3(recordTxt.transform.position.x,recordTxt.transform.position.y,0);
+		label.transform.parent = recordTxt.transform;
 		Hashtable htable = new Hashtable();
 		htable.Add("offY",-10f);
 		htable.Add("fontWidth",26f);
@@ -24,7 +24,7 @@ public class newRecordWin : WindowsBase
 		htable.Add("sortId",11);
 		htable.Add("align", Fonts.alignCenter);
 
-		staticStrTT.Init("font2","New  Record",htable);
+		label.Init("font2","New  Record",htable);
 		
 		init(true,"");
 	}

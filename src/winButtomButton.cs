@@ -15,9 +15,9 @@ public class winButtomButton : MonoBehaviour
 	{
 		ButtonName = (string)para["ButtonName"];
 		int title_id = (int)para["title_id"];
-		GameObject findtitle = (GameObject)Instantiate( title[title_id] );
-		findtitle.transform.parent = transform;
-		findtitle.transform.position = new Vector3(transform.position.x + 1.1f , transform.position.y - height / 200f , transform.position.z);
+		GameObject titleObj = (GameObject)Instantiate( title[title_id] );
+		titleObj.transform.parent = transform;
+		titleObj.transform.position = new Vector3(transform.position.x + 1.1f , transform.position.y - height / 200f , transform.position.z);
 		
 		
 		ButtonBG.addEventListener(Event.EVENT_MOUSE_UP, ButtonHandle);

@@ -9,9 +9,9 @@ public class wintop : MonoBehaviour
 	public void init(Hashtable para)
 	{
 		int title_id = (int)para["title_id"];
-		GameObject findtitle = (GameObject)Instantiate( title[title_id] );
-		findtitle.transform.parent = transform;
-		findtitle.transform.position = new Vector3(transform.position.x + 1.1f , transform.position.y - height/3/200f*4f , transform.position.z);
+		GameObject titleObj = (GameObject)Instantiate( title[title_id] );
+		titleObj.transform.parent = transform;
+		titleObj.transform.position = new Vector3(transform.position.x + 1.1f , transform.position.y - height/3/200f*4f , transform.position.z);
 	}
 	
 	public void Dispose()

@@ -10,9 +10,9 @@ public class wintopMess : MonoBehaviour
 	public void init(Hashtable para)
 	{
 		int title_id = (int)para["title_id"];
-		GameObject findtitle = (GameObject)Instantiate( message[title_id] );
-		findtitle.transform.parent = transform;
-		findtitle.transform.position = new Vector3(transform.position.x + 1.1f , transform.position.y - height/3/200f*4f , transform.position.z);
+		GameObject titleObj = (GameObject)Instantiate( message[title_id] );
+		titleObj.transform.parent = transform;
+		titleObj.transform.position = new Vector3(transform.position.x + 1.1f , transform.position.y - height/3/200f*4f , transform.position.z);
 	}
 	
 	public void Dispose()
