@@ -335,10 +335,9 @@ public static class GameScene {
 	static Camera view;
 
 	static bool InView(Transform t) {
-		Camera cam = view;
-		float h = cam != null ? cam.orthographicSize : 4f;
-		float a = cam != null && cam.aspect > 0 ? cam.aspect : (float)Screen.width / Screen.height;
-		Vector3 c = cam != null ? cam.transform.position : Vector3.zero;
+		float h = view != null ? view.orthographicSize : 4f;
+		float a = view != null && view.aspect > 0 ? view.aspect : (float)Screen.width / Screen.height;
+		Vector3 c = view != null ? view.transform.position : Vector3.zero;
 		return Mathf.Abs(t.position.x - c.x) <= h * a + 0.01f && Mathf.Abs(t.position.y - c.y) <= h + 0.01f;
 	}
 

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Social API with a plain local Game Center (the sign-in service): one local user, best scores kept
-// in memory per leaderboard; each call is printed as `gamecenter: ...`.
+// in memory per leaderboard; sign-in, score reports and the leaderboard UI are printed as `gamecenter: ...`.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;

@@ -5,7 +5,7 @@ using System.Globalization;
 using UnityEngine;
 using Xunit;
 
-// J24: the first commit's components driven through frames on the stand-in engine.
+// The game's components (clips, animations, timers, splines, lines) driven through frames on the stand-in engine.
 public class ComponentTests : GameTest {
 	// receives what the timers send: calls by name, progress fractions, the position at each step
 	public class Probe : MonoBehaviour {

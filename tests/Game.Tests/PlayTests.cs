@@ -100,7 +100,7 @@ public class PlayTests : PlayTest {
 	}
 
 	[Fact]
-	public void J6_PairsAreJoinedOrCostASecond() {
+	public void PairsAreJoinedOrCostASecond() {
 		Unlock(12);
 		Play(12);
 		int time = Number("TimeNum");
@@ -132,7 +132,7 @@ public class PlayTests : PlayTest {
 	}
 
 	[Fact]
-	public void J7_AClearedBoardCompletesTheLevel() {
+	public void AClearedBoardCompletesTheLevel() {
 		Start();
 		Play(1);
 		while (TapPair()) { }
@@ -158,7 +158,7 @@ public class PlayTests : PlayTest {
 	}
 
 	[Fact]
-	public void J8_TimeUpEndsTheGame() {
+	public void TimeUpEndsTheGame() {
 		Start();
 		Play(1);
 		GameScene.Wait(11.5f);
@@ -173,7 +173,7 @@ public class PlayTests : PlayTest {
 	}
 
 	[Fact]
-	public void J9_NoMoreLinksReshufflesAndPlayGoesOn() {
+	public void NoMoreLinksReshufflesAndPlayGoesOn() {
 		Unlock(13);
 		Play(13, 30);
 		while (!GameScene.Show().Contains("NoMoreLink") && TapPair()) { }
@@ -193,7 +193,7 @@ public class PlayTests : PlayTest {
 	}
 
 	[Fact]
-	public void J10_AHintSpendsAGemAndSelectsAPairThatCanBeJoined() {
+	public void AHintSpendsAGemAndSelectsAPairThatCanBeJoined() {
 		Start();
 		Play(1);
 		int gems = GameConfig.GEMNUM;
@@ -221,7 +221,7 @@ public class PlayTests : PlayTest {
 	}
 
 	[Fact]
-	public void J11_AReshuffleSpendsAGemUntilFewFruitsAreLeft() {
+	public void AReshuffleSpendsAGemUntilFewFruitsAreLeft() {
 		Start();
 		Play(1);
 		int gems = GameConfig.GEMNUM;

@@ -4,7 +4,7 @@ using Xunit;
 
 public class WindowTests : PlayTest {
 	[Fact]
-	public void J12_PauseHidesTheBoardAndStopsTheTimer() {
+	public void PauseHidesTheBoardAndStopsTheTimer() {
 		Start();
 		Play(1);
 		Match first = Shown()[0];
@@ -29,7 +29,7 @@ public class WindowTests : PlayTest {
 	}
 
 	[Fact]
-	public void J13_AReplayThatBeatsTheBestShowsTheNewRecordOnce() {
+	public void AReplayThatBeatsTheBestShowsTheNewRecordOnce() {
 		Start();
 		Play(1);
 		while (TapPair()) GameScene.Wait(1.1f);
@@ -49,7 +49,7 @@ public class WindowTests : PlayTest {
 	}
 
 	[Fact]
-	public void J14_TheShopGivesGemsForAnAppTriedFifteenSeconds() {
+	public void TheShopGivesGemsForAnAppTriedFifteenSeconds() {
 		Start();
 		GameScene.Send("AndroidManager", "BackUmengData", "1");
 		Play(1);
